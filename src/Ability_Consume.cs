@@ -18,7 +18,7 @@ public class Ability_Consume : AbstractCardAbility
     public override void ApplyAbility()
     {
         // The consumed card is always taken from the owner's own side.
-        PLAYER_SIDE ownSide = Card.Slot.side == BattleSlot.SIDE.LEFT ? PLAYER_SIDE.LEFT : PLAYER_SIDE.RIGHT;
+        PLAYER_SIDE ownSide = Card.Slot.side == BattleCardSlot.SIDE.PLAYER ? PLAYER_SIDE.PLAYER : PLAYER_SIDE.OPPONENT;
         BattleCard targetCard;
         int retryCount;
         switch (aof)

@@ -27,7 +27,7 @@ public class Ability_InstaKill : AbstractCardAbility
     public override void ApplyAbility()
     {
         // Random kills pick from the opposite side of the owner's slot.
-        PLAYER_SIDE opponentSide = Card.Slot.side == BattleSlot.SIDE.LEFT ? PLAYER_SIDE.RIGHT : PLAYER_SIDE.LEFT;
+        PLAYER_SIDE opponentSide = Card.Slot.side == BattleCardSlot.SIDE.PLAYER ? PLAYER_SIDE.OPPONENT : PLAYER_SIDE.PLAYER;
         switch (aof)
         {
             case ABILITY_AOF.TARGET:

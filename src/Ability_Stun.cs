@@ -50,7 +50,7 @@ public class Ability_Stun : AbstractCardAbility {
 
         // Abilities always aim at the side opposite the owner's slot: a card in a player slot
         // stuns opponent cards, any other side stuns player cards.
-        PLAYER_SIDE side = (Card.Slot.side == SLOT_SIDES.Player) ? PLAYER_SIDE.OPPONENT : PLAYER_SIDE.PLAYER;
+        PLAYER_SIDE side = (Card.Slot.side == BattleCardSlot.SIDE.PLAYER) ? PLAYER_SIDE.OPPONENT : PLAYER_SIDE.PLAYER;
 
         switch (aof)
         {

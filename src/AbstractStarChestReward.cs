@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using BrivaVia.Lantelin;
 
 public abstract class AbstractStarChestReward : MonoBehaviour {
     //=============================================================================================

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.Analytics;
 using System.Collections.Generic;
-using BrivaVia.Lantelin;
+using static BrivaVia.Skorepina;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 public class CheatAttemptLogger : MonoBehaviour {

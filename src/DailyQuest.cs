@@ -1,5 +1,5 @@
 using BrivaVia;
-using BrivaVia.CurrencyManager;
+using static BrivaVia.CurrencyManager;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -101,7 +101,7 @@ public class DailyQuest : MonoBehaviour
             AudioMaster.Instance.PlayCashManipulation();
             // Shreds are added locally; experience is sent as the current total plus the reward,
             // e.g. 4200 + 1000 = 5200.
-            Lantelin.Currency.TicketShreds.Amount += rewardShreds;
+            Skorepina.Currency.TicketShreds.Amount += rewardShreds;
 
             PlayFabMaster.Instance.UpdateData_PlayerExp((int)PlayFabMaster.Instance.Exp + rewardXP);
 

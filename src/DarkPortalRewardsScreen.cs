@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using BrivaVia;
-using BrivaVia.Lantelin;
+using static BrivaVia.Skorepina;
 
 public class DarkPortalRewardsScreen : MonoBehaviour {
     #region Variables：Private

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using BrivaVia;
-using BrivaVia.Lantelin;
+using static BrivaVia.Skorepina;
 using I2.Loc;
 using UnityEngine.Analytics;
 using UnityEngine.SceneManagement;

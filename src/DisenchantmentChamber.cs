@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using BrivaVia.CurrencyManager;
+using static BrivaVia.CurrencyManager;
 using BrivaVia;
 
 public class DisenchantmentChamber : MonoBehaviour
@@ -101,7 +101,7 @@ public class DisenchantmentChamber : MonoBehaviour
             // Priced from the cards actually collected, so if the deck holds fewer copies than
             // chosen, only those are paid for.
             int dustReward = GetDisenchantPrice(slot.Definition) * cardsToRemove.Count;
-            Lantelin.Currency.Dust.Amount += dustReward;
+            Skorepina.Currency.Dust.Amount += dustReward;
             ImmortalUI.Instance.rewardPanel.ShowCurrency(CURRENCY_TYPE.DUST, dustReward);
 
             disenchantmentParticles.Play();
@@ -145,7 +145,7 @@ public class DisenchantmentChamber : MonoBehaviour
 
     private int GetDisenchantPrice(CardDefinition cd)
     {
-        CardData data = CardDefinition.GetCardRow(cd);
+        Google2u.CardsRow data = CardDefinition.GetCardRow(cd);
         return data._DisenchantPrice;
     }
 
@@ -154,7 +154,7 @@ public class DisenchantmentChamber : MonoBehaviour
         // Guards against a cleared slot, where no price can be looked up.
         if (slot.Definition != null)
         {
-            dustAmountText.text = Lantelin.Utils.GetFormatedAmount(GetDisenchantPrice(slot.Definition) * currentCardsAmount);
+            dustAmountText.text = Skorepina.Utils.GetFormatedAmount(GetDisenchantPrice(slot.Definition) * currentCardsAmount);
 
             cardsCountText.text = currentCardsAmount + "x";
 

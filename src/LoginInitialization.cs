@@ -1,5 +1,5 @@
 using UnityEngine;
-using BrivaVia.Lantelin;
+using static BrivaVia.Skorepina;
 using UnityEngine.Analytics;
 using System.Collections.Generic;
 using I2.Loc;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using BrivaVia.Lantelin;
 
 public class MainScreen_SinglePlayer : MonoBehaviour {
     public GameObject panel;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using SimpleJSON;
-using Elvino.UI;
 
 public class MultiPlayerGUI : MonoBehaviour 
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MadLevelManager;
 using PlayFab;
 using PlayFab.ClientModels;
 using BrivaVia;

@@ -1,4 +1,4 @@
-using BrivaVia.Lantelin;
+using static BrivaVia.Skorepina;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -35,7 +35,7 @@ public class TimeKeeper : MonoBehaviour
     {
         // The button stays disabled until Refresh has decided whether the mode is open.
         button.Disabled = true;
-        BrivaVia.Lantelin.ServerTime.GetServerTime(TimeObtained);
+        BrivaVia.Skorepina.ServerTime.GetServerTime(TimeObtained);
     }
 
     private void TimeObtained(DateTime? serverTime)
@@ -113,7 +113,7 @@ public class TimeKeeper : MonoBehaviour
         var days = dt.Days;
         var x = days % 7;
 
-        var today = BrivaVia.Lantelin.ServerTime.GetSoftServerTime();
+        var today = BrivaVia.Skorepina.ServerTime.GetSoftServerTime();
 
         int daysToAdd;
         // Example: on day 2 the mode opens in 3 days; on day 6 it closes in 1 day, at the start of
@@ -134,6 +134,6 @@ public class TimeKeeper : MonoBehaviour
         // The offset moves the start of the cycle by whole days; the int cast drops any fractional
         // part.
         var century = new DateTime(2001, 1, 1 + (int)PlayFabMaster.Instance.DarkPortalDaysOffset);
-        return new TimeSpan(BrivaVia.Lantelin.ServerTime.GetSoftServerTime().Ticks - century.Ticks);
+        return new TimeSpan(BrivaVia.Skorepina.ServerTime.GetSoftServerTime().Ticks - century.Ticks);
     }
 }
