@@ -35,11 +35,15 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public void SetActive(bool value) { }
+        public GameObject(string name) { }
+        public Transform transform { get; set; }
+        public T AddComponent<T>() where T : Component { return default(T); }
     }
 
     public class Transform : Component
     {
         public Vector3 position { get; set; }
+        public void SetParent(Transform parent) { }
         public Quaternion localRotation { get; set; }
     }
 
