@@ -54,8 +54,7 @@ public class DailyQuest : MonoBehaviour
 
     private void NewDayStarted()
     {
-        // Claimed lives only in this field, so it resets each new day and is not restored when the
-        // object is recreated.
+        // Claimed resets each new day; DailyQuestsScreen restores it from the saved claims.
         Claimed = false;
     }
 

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BattleUI : MonoBehaviour
+{
+    public Transform abilityIconParent;
+    public Transform hitMarkParent;
+}

@@ -1,0 +1,6 @@
+using PlayFab.ClientModels;
+
+public interface IPlayFabLoginParticipantAccount
+{
+	void AccountInfoReceived(GetAccountInfoResult result);
+}

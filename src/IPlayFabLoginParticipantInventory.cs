@@ -1,0 +1,6 @@
+using PlayFab.ClientModels;
+
+public interface IPlayFabLoginParticipantInventory
+{
+	void InventoryReceived(GetUserInventoryResult result);
+}

@@ -1,0 +1,6 @@
+using System;
+
+public interface IPlayFabLoginParticipantServerTime
+{
+	void ServerTimeReceived(DateTime serverTime);
+}

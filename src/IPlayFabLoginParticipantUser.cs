@@ -1,0 +1,6 @@
+using PlayFab.ClientModels;
+
+public interface IPlayFabLoginParticipantUser
+{
+	void UserDataReceived(GetUserDataResult result);
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MMGui : MonoBehaviour
+{
+    public DailyQuestsScreen dailyQuestsScreen;
+    public CardBuildScreen cardBuildScreen;
+}

@@ -1,0 +1,5 @@
+public enum PLAYER_SIDE
+{
+    PLAYER,
+    OPPONENT
+}

@@ -1,0 +1,95 @@
+// Stands in for the game's PlayFab title: its content in process, kept in a JSON store file.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using PlayFab.Internal;
+
+namespace PlayFab {
+	public static class PlayFabServer {
+		private static string path;
+		private static Store store;
+		internal static PlayerRecord session;
+
+		// Added to the real clock by GetTime.
+		public static TimeSpan TimeOffset { get; set; }
+
+		// The store file; null keeps the store in memory only. Setting it opens that store.
+		public static string StorePath {
+			get { return path; }
+			set { Open(value); }
+		}
+
+		// Loads the store at path, or starts one from the shipped title data (and writes it there).
+		public static void Open(string path) {
+			PlayFabServer.path = path;
+			session = null;
+			if (path != null && File.Exists(path)) {
+				store = JsonSerializer.Deserialize<Store>(File.ReadAllText(path));
+			} else {
+				using (Stream s = typeof(PlayFabServer).Assembly.GetManifestResourceStream("TitleData.json"))
+					store = JsonSerializer.Deserialize<Store>(s);
+				Save();
+			}
+		}
+
+		// A fresh in-memory store, nobody logged in, no time offset.
+		public static void Reset() {
+			Open(null);
+			TimeOffset = TimeSpan.Zero;
+		}
+
+		// who: a PlayFabId or a device id. Null when the player or the key is unknown.
+		public static string GetUserData(string who, string key) {
+			PlayerRecord p = Find(who, false);
+			string value;
+			return p != null && p.Data.TryGetValue(key, out value) ? value : null;
+		}
+
+		// Writes (or with a null value removes) a user data key; an unknown device gets an account.
+		public static void SetUserData(string who, string key, string value) {
+			PlayerRecord p = Find(who, true);
+			if (value == null) p.Data.Remove(key); else p.Data[key] = value;
+			Save();
+		}
+
+		public static void SetTitleData(string key, string value) {
+			if (value == null) Data.TitleData.Remove(key); else Data.TitleData[key] = value;
+			Save();
+		}
+
+		// The player's logins answer AccountBanned from now on; an unknown device gets an account.
+		public static void Ban(string who) {
+			Find(who, true).Banned = true;
+			Save();
+		}
+
+		internal static Store Data {
+			get {
+				if (store == null) Open(path);
+				return store;
+			}
+		}
+
+		internal static PlayerRecord Find(string who, bool create) {
+			PlayerRecord p;
+			if (Data.Players.TryGetValue(who, out p)) return p;
+			foreach (PlayerRecord q in store.Players.Values)
+				if (q.DeviceId == who) return q;
+			if (!create) return null;
+			p = new PlayerRecord { DeviceId = who, VirtualCurrency = new Dictionary<string, int>(store.StartingCurrency) };
+			store.Players.Add((store.Players.Count + 1).ToString("X16"), p);
+			return p;
+		}
+
+		internal static string IdOf(PlayerRecord p) {
+			foreach (KeyValuePair<string, PlayerRecord> kv in Data.Players)
+				if (kv.Value == p) return kv.Key;
+			return null;
+		}
+
+		internal static void Save() {
+			if (path != null) File.WriteAllText(path, JsonSerializer.Serialize(store, new JsonSerializerOptions { WriteIndented = true }));
+		}
+	}
+}

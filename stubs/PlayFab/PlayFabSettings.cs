@@ -1,0 +1,6 @@
+// Stands in for PlayFab's client settings.
+namespace PlayFab {
+	public static class PlayFabSettings {
+		public static string TitleId = "LOCAL";
+	}
+}

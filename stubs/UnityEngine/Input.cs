@@ -1,0 +1,12 @@
+// Stand-in for the Unity engine: UnityEngine.Input (keys held through EngineLoop.HoldKey, for one frame).
+namespace UnityEngine {
+	public static class Input {
+		public static bool GetKey(KeyCode key) {
+			return EngineLoop.keysNow.Contains(key);
+		}
+
+		public static bool GetKeyDown(KeyCode key) {
+			return EngineLoop.keysNow.Contains(key);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for the Unity engine: UnityEngine.SceneManagement.LoadSceneMode.
+namespace UnityEngine.SceneManagement {
+	public enum LoadSceneMode {
+		Single,
+		Additive
+	}
+}
