@@ -13,15 +13,17 @@ namespace Host
 			gui.mainScreen = Add<MainScreen_MultiPlayer>("MainScreen_MultiPlayer", g);
 			gui.mainScreen.panel = Obj("MPMainPanel", gui.mainScreen.transform);
 			Transform main = gui.mainScreen.panel.transform;
-			gui.arenaButton = Add<MenuButton>("ArenaButton", main);
+			gui.arenaButton = MenuBtn("ArenaButton", main);
 			gui.arenaClosedGO = Obj("ArenaClosed", main, false);
-			gui.raidsButton = Add<MenuButton>("RaidsButton", main);
+			gui.raidsButton = MenuBtn("RaidsButton", main);
 			gui.raidsClosedGO = Obj("RaidsClosed", main, false);
+			gui.arenaButton.GetComponent<Button>().onClick.AddListener(gui.ShowArena);
+			gui.raidsButton.GetComponent<Button>().onClick.AddListener(gui.ShowRaidsScreen);
 
 			gui.arenaScreen = Add<ArenaScreen>("ArenaScreen", g);
 			gui.arenaScreen.panel = Panel("ArenaPanel", gui.arenaScreen.transform);
 			Transform arena = gui.arenaScreen.panel.transform;
-			gui.arenaFightButton = Add<MenuButton>("ArenaFightButton", arena);
+			gui.arenaFightButton = MenuBtn("ArenaFightButton", arena);
 			Add<ArenaEntriesLabel>("ArenaEntriesLabel", arena).label = Txt("ArenaEntriesText", arena);
 			Add<ArenaEntriesGemsLabel>("ArenaEntriesGemsLabel", arena).label = Txt("ArenaEntriesGemsText", arena);
 
@@ -29,8 +31,8 @@ namespace Host
 			gui.raidsScreen = raids;
 			raids.panel = Panel("RaidsPanel", raids.transform);
 			Transform r = raids.panel.transform;
-			gui.retaliationButton = Add<MenuButton>("RetaliationButton", r);
-			gui.enterRaidButton = Add<MenuButton>("EnterRaidButton", r);
+			gui.retaliationButton = MenuBtn("RetaliationButton", r);
+			gui.enterRaidButton = MenuBtn("EnterRaidButton", r);
 			raids.raidedLog = Add<RaidedLog>("RaidedLog", r);
 			raids.raidedLog.panel = Panel("RaidedLogPanel", raids.raidedLog.transform);
 			raids.raidedLog.logText = Txt("RaidedLogText", raids.raidedLog.panel.transform);
@@ -38,7 +40,14 @@ namespace Host
 
 			gui.raidingWorldScreen = Add<RaidingWorldScreen>("RaidingWorldScreen", g);
 			gui.raidingWorldScreen.panel = Panel("RaidingWorldPanel", gui.raidingWorldScreen.transform);
-			gui.searchingAttackButton = Add<MenuButton>("SearchingAttackButton", gui.raidingWorldScreen.panel.transform);
+			gui.searchingAttackButton = MenuBtn("SearchingAttackButton", gui.raidingWorldScreen.panel.transform);
+		}
+
+		static MenuButton MenuBtn(string name, Transform parent)
+		{
+			MenuButton menuButton = Add<MenuButton>(name, parent);
+			menuButton.gameObject.AddComponent<Button>();
+			return menuButton;
 		}
 
 		static void RaidsMarket(Transform parent)
@@ -48,6 +57,9 @@ namespace Host
 			GameObject window = Panel("RaidsMarketWindow", market.panel.transform);
 			market.showTween = market.panel.AddComponent<EasyTween>();
 			market.showTween.rectTransform = window;
+			Button close = Btn("RaidsMarketClose", window.transform);
+			close.onClick.AddListener(market.showTween.OpenCloseObjectAnimation);
+			close.onClick.AddListener(market.Hide);
 			market.items = new RaidsMarketItem[3];
 			for (int i = 0; i < market.items.Length; i++)
 			{

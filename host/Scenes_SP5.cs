@@ -89,6 +89,7 @@ namespace Host
 			keeper.gameObject.SetActive(true);
 
 			DarkPortalRewardsScreen rewards = Add<DarkPortalRewardsScreen>("DarkPortalRewardsScreen");
+			SinglePlayerManager.Instance.darkPortalRewardsScreen = rewards;
 			rewards.panel = Panel("DarkPortalRewardsPanel", rewards.transform);
 			Transform r = rewards.panel.transform;
 			rewards.rewardText_DarkEssence = Txt("RewardDarkEssence", r);

@@ -23,11 +23,13 @@ namespace Host
 			main.tributePanel = Add<TributePanel>("TributePanel", main.panel.transform);
 			main.tributePanel.goldBonusText = Txt("GoldTribute", main.tributePanel.transform);
 			main.tributePanel.xpBonusText = Txt("XpTribute", main.tributePanel.transform);
+			Btn("CampaignButton", main.panel.transform).onClick.AddListener(gui.ShowMapScreen);
 			gui.mainScreen = main;
 
 			MapScreen map = Add<MapScreen>("MapScreen");
 			map.panel = Panel("MapPanel", map.transform);
 			map.backgroundChanger = Changer(map.gameObject, background, "MapBackground");
+			Btn("MapBack", map.panel.transform).onClick.AddListener(gui.ShowMainScreen);
 			map.questButtons = new MapQuestButton[CampaignQuests];
 			for (int q = 1; q <= CampaignQuests; q++)
 			{
@@ -51,7 +53,10 @@ namespace Host
 
 			gui.questScreens = new CampaignQuestScreen[CampaignQuests];
 			for (int q = 1; q <= CampaignQuests; q++)
+			{
 				gui.questScreens[q - 1] = QuestScreen(q);
+				Btn("QuestBack" + q, gui.questScreens[q - 1].panel.transform).onClick.AddListener(gui.ShowMapScreen);
+			}
 		}
 
 		static CampaignQuestScreen QuestScreen(int q)

@@ -28,8 +28,8 @@ public class BattleDirector : MonoBehaviour
             List<BattleCard> order = AllCards().OrderByDescending(c => (int)c.Initiative).ToList();
             foreach (BattleCard card in order)
             {
-                // A card killed or reborn earlier in the turn is no longer in its slot.
-                if (card.Slot.BattleCard != card)
+                // A card killed or reborn earlier in the turn is destroyed or no longer in its slot.
+                if (card == null || card.Slot.BattleCard != card)
                     continue;
                 // The opponent activates its ability as soon as it is ready; the player taps it.
                 if (card.Slot.side == BattleCardSlot.SIDE.OPPONENT)
@@ -64,7 +64,7 @@ public class BattleDirector : MonoBehaviour
 
     private void EndBattle()
     {
-        bool won = battleObserver.GetAllBattleCards(PLAYER_SIDE.OPPONENT).Count == 0;
+        bool won = battleObserver.GetAllBattleCards(PLAYER_SIDE.PLAYER).Count > 0;
         Debug.Log("Battle - " + (won ? "won" : "lost"));
         BattleTransporter.Instance.BattleFoughtCurrently = true;
         BattleTransporter.Instance.BattleWon = won;

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 public class CampaignQuestScreen : MonoBehaviour {
     // The campaign level whose battle is under way (quest 0: none); kept across the scene loads.
     public static int FoughtQuest;
-    public static int FoughtLevel;
+    private static int FoughtLevel;
 
     public GameObject panel;
     public int questNumber;

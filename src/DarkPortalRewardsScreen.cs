@@ -46,12 +46,6 @@ public class DarkPortalRewardsScreen : MonoBehaviour {
     #endregion
 
     #region Methods：Private
-    // A herd battle returns to the portal: this screen shows what it won.
-    private void Start() {
-        if (BattleTransporter.Instance.BattleFoughtCurrently && BattleTransporter.Instance.ReturnToDarkPortal)
-            Show();
-    }
-
     /// <summary>
     /// Dark essence is always granted. After that, exactly one other reward is drawn by weight.
     /// </summary>

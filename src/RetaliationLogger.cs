@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public class RetaliationLogger
 {
-	public const string DataKey = "RetaliationLog";
+	private const string DataKey = "RetaliationLog";
 
 	public List<RetaliationLogItem> logItems = new List<RetaliationLogItem>();
 

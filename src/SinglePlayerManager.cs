@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class SinglePlayerManager : MonoBehaviour {
     public SinglePlayerGui gui;
+    public DarkPortalRewardsScreen darkPortalRewardsScreen;
 
     public static SinglePlayerManager Instance { get; private set; }
 
@@ -12,9 +13,12 @@ public class SinglePlayerManager : MonoBehaviour {
     }
 
     void Start() {
-        // Back from a campaign battle its quest screen opens (and resolves it); else the main screen.
+        // Back from a campaign battle its quest screen opens (and resolves it); from a herd battle the
+        // portal's rewards; else the main screen.
         if (CampaignQuestScreen.FoughtQuest > 0 && BattleTransporter.Instance.BattleFoughtCurrently)
             gui.ShowCampaignQuestScreen(CampaignQuestScreen.FoughtQuest - 1);
+        else if (BattleTransporter.Instance.BattleFoughtCurrently && BattleTransporter.Instance.ReturnToDarkPortal)
+            darkPortalRewardsScreen.Show();
         else
             gui.ShowMainScreen();
     }

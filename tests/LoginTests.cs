@@ -64,6 +64,17 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void ABannedAccountIsTold()
+	{
+		World.Start("dev-1");
+		PlayFabServer.Ban("dev-1");
+		World.Start("dev-1", World.Store);
+
+		Assert.False(Loaded());
+		Assert.Equal("Account banned", Info.titleText.text);
+	}
+
+	[Fact]
 	public void LoadBringsTitleDataUserDataAndValorAndRunsWaitingActions()
 	{
 		World.Start("dev-1");
@@ -154,6 +165,7 @@ public class LoginTests
 	public void MultipleLoginPassesAfterAQuitOrAnOldStamp()
 	{
 		World.Start("dev-1");
+		World.Run(6); // validated: only a valid login is logged out
 		EngineLoop.Quit();
 		World.Run(1);
 		Assert.Equal("none", PlayFabServer.GetUserData("dev-1", DeviceKey));
@@ -185,7 +197,6 @@ public class LoginTests
 	public void AResumeRevalidatesAndQuitsWhenAnotherDeviceHoldsTheLogin()
 	{
 		World.Start("dev-1");
-		EngineLoop.Pause(false); // the player's start message
 		World.Run(6);
 		PlayFabServer.SetUserData("dev-1", DeviceKey, "dev-9");
 		EngineLoop.Pause(true);

@@ -50,6 +50,8 @@ namespace UnityEngine {
 				b.started = true;
 				IEnumerator routine = b.Message("Start") as IEnumerator;
 				if (routine != null) b.StartCoroutine(routine);
+				// As on a phone, a starting component hears that the application is not paused.
+				b.Message("OnApplicationPause", false);
 			}
 			foreach (MonoBehaviour b in live) {
 				if (b.started && b.isActiveAndEnabled) b.Message("Update");
@@ -120,6 +122,8 @@ namespace UnityEngine {
 			QuitRequested = false;
 			SceneManagement.SceneManager.activeScene = "Boot";
 			FastPoolManager.Clear();
+			Advertisements.Advertisement.Ready = true;
+			Advertisements.Advertisement.NextResult = Advertisements.ShowResult.Finished;
 		}
 
 		static List<MonoBehaviour> Behaviours(bool enabledOnly) {

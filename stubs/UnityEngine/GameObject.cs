@@ -50,6 +50,7 @@ namespace UnityEngine {
 			foreach (Component c in components.ToArray()) {
 				Behaviour b = c as Behaviour;
 				if (b == null || b.destroyed) continue;
+				if (activeInHierarchy != nowActive) return;
 				if (nowActive) b.Activate();
 				else b.Deactivate();
 			}

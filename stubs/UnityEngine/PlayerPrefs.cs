@@ -5,7 +5,7 @@ using System.Text.Json;
 
 namespace UnityEngine {
 	public static class PlayerPrefs {
-		public class Store {
+		class Store {
 			public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
 			public Dictionary<string, float> Floats { get; set; } = new Dictionary<string, float>();
 			public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();

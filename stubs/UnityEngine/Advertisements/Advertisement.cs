@@ -9,14 +9,10 @@ namespace UnityEngine.Advertisements {
 			return Ready;
 		}
 
-		public static void Show(ShowOptions options = null) {
-			Show(null, options);
-		}
-
 		// The result comes on the next frame, as after watching.
-		public static void Show(string placementId, ShowOptions options) {
+		public static void Show(ShowOptions options = null) {
 			ShowResult result = Ready ? NextResult : ShowResult.Failed;
-			Debug.Log("[Ads] Show " + (placementId ?? "video") + ": " + result);
+			Debug.Log("[Ads] Show: " + result);
 			if (options != null && options.resultCallback != null) EngineLoop.Post(() => options.resultCallback(result));
 		}
 	}
