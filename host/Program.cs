@@ -154,6 +154,11 @@ namespace Host
 		{
 			if (type == typeof(string)) return text;
 			if (type.IsEnum) return Enum.Parse(type, text, true);
+			// The game's own text forms, e.g. CardDefinition.ListFromString for a List<CardDefinition>.
+			Type owner = type.IsGenericType ? type.GetGenericArguments()[0] : type;
+			MethodInfo parse = owner.GetMethods(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(m => m.ReturnType == type
+				&& m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == typeof(string));
+			if (parse != null) return parse.Invoke(null, new object[] { text });
 			if (type.IsArray) {
 				string[] items = text.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 				Array array = Array.CreateInstance(type.GetElementType(), items.Length);
