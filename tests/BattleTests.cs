@@ -354,6 +354,7 @@ public class BattleTests
 		Assert.Equal(0, dragon.StunnedTurns);
 
 		// Insta-kill: the target (osiris, reborn) and a random card of the player.
+		UnityEngine.Random.InitState(2);
 		MakeReady(dragon);
 		dragon.ApplyAbility();
 		Assert.Equal(2, Observer.GetAllBattleCards(PLAYER_SIDE.PLAYER).Count);

@@ -26,6 +26,7 @@ public static class World
 		Store = store;
 		output = new StringWriter();
 		Console.SetOut(output);
+		UnityEngine.Random.InitState(1); // the same draws on every run
 		Host.Program.Start(store, deviceId, offsetDays, store + "." + deviceId + ".prefs.json");
 	}
 
