@@ -8,7 +8,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// The player's data as loaded by PlayFabDataLoader and saved by PlayFabDataSaver (both on this
 /// object). Starts the login, loads on its success and runs what waits for the load.
 /// </summary>
-public class PlayFabMaster : MonoBehaviour
+public class PlayFabMaster : MonoBehaviour, IPlayFabLoginParticipantUser
 {
 	public static PlayFabMaster Instance { get; private set; }
 
@@ -29,6 +29,7 @@ public class PlayFabMaster : MonoBehaviour
 	private bool everythingLoaded;
 	private List<Action> afterLoadedActions = new List<Action>();
 	private DateTime serverDay;
+	private DateTime lastSessionDay;
 
 	#region start
 
@@ -45,6 +46,7 @@ public class PlayFabMaster : MonoBehaviour
 		PlayFabLogin login = Skorepina.Account.Login;
 		login.AddLoginParticipantTitle(loader);
 		login.AddLoginParticipantUser(loader);
+		login.AddLoginParticipantUser(this);
 		login.OnLoginSuccessEvent += LoginSuccess;
 		login.OnLoginFailEvent += LoginFailed;
 		login.OnAccountBannedEvent += AccountBanned;
@@ -77,6 +79,9 @@ public class PlayFabMaster : MonoBehaviour
 	{
 		Debug.Log("PlayFabMaster - Everything is loaded");
 		serverDay = Skorepina.ServerTime.GetSoftServerTime().Date;
+		// A day has begun since the last session: the daily quests can be claimed again.
+		if (lastSessionDay < serverDay && ClaimedDailyQuests.Length > 0)
+			UpdateClaimedDailyQuests(new int[0]);
 		if (!everythingLoaded)
 			InvokeRepeating("CheckNewDay", newDayCheckInterval, newDayCheckInterval);
 		everythingLoaded = true;
@@ -85,6 +90,15 @@ public class PlayFabMaster : MonoBehaviour
 		afterLoadedActions = new List<Action>();
 		foreach (Action action in actions)
 			action();
+	}
+
+	/// <summary>
+	/// The last session's day is that of its login stamp, read before this login stamps anew.
+	/// </summary>
+	public void UserDataReceived(PlayFab.ClientModels.GetUserDataResult result)
+	{
+		PlayFab.ClientModels.UserDataRecord stamp;
+		lastSessionDay = result.Data.TryGetValue("Skorepina_LoggedTimestamp", out stamp) ? DateTime.FromBinary(long.Parse(stamp.Value)).Date : DateTime.MinValue;
 	}
 
 	private void CheckNewDay()

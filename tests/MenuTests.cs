@@ -249,5 +249,12 @@ public class MenuTests
 		Gui.dailyQuestsScreen.quests[0].ClaimTapped();
 		World.Run(0.5f);
 		Assert.Equal(shreds + 4, Skorepina.Currency.TicketShreds.Amount);
+
+		// So does a session on a later day (than the session's last login stamp); one on the same day keeps the claim.
+		World.Run(180f);
+		World.Start(Device, World.Store, 1);
+		Assert.Equal("0", Data("ClaimedDailyQuests"));
+		World.Start(Device, World.Store, 2);
+		Assert.Equal("", Data("ClaimedDailyQuests"));
 	}
 }
