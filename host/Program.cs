@@ -40,6 +40,8 @@ namespace Host
 				Console.WriteLine("> " + line);
 				try {
 					if (!Command(line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))) break;
+				} catch (ArgumentException e) {
+					Console.WriteLine("! " + e.Message);
 				} catch (Exception e) {
 					Console.WriteLine("! " + (e is TargetInvocationException ? e.InnerException : e));
 				}
