@@ -42,13 +42,15 @@ namespace Host
 			CardFactory.Instance.battleCardPrefab = BattleCardTemplate(templates.transform);
 			HitMark hitMark = Add<HitMark>("HitMark", templates.transform);
 			hitMark.text = hitMark.gameObject.AddComponent<Text>();
-			FastPoolManager.GetPool(1, hitMark.gameObject);
+			hitMark.poolID = 1;
+			FastPoolManager.GetPool(hitMark.poolID, hitMark.gameObject);
 			string[] icons = { "HealIcon", "ArmorIcon", "DmgIcon" };
 			for (int i = 0; i < icons.Length; i++)
 			{
 				AbilityIcon icon = Add<AbilityIcon>(icons[i], templates.transform);
 				icon.text = icon.gameObject.AddComponent<Text>();
-				FastPoolManager.GetPool(3 + i, icon.gameObject);
+				icon.poolID = 3 + i;
+				FastPoolManager.GetPool(icon.poolID, icon.gameObject);
 			}
 			FastPoolManager.GetPool(15, Obj("StunEffect", templates.transform));
 		}

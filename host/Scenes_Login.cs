@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using BrivaVia;
 
 namespace Host

@@ -12,7 +12,7 @@ public class CardFactory : MonoBehaviour
     public CardSetUtil cardSet;
     public CardConfig[] cardConfigs;
     public AbilityConfig[] abilityConfigs;
-    // Inactive template of the battle cards.
+    // Template of the battle cards (a prefab in a scene file).
     public GameObject battleCardPrefab;
 
     void Awake()
@@ -61,9 +61,7 @@ public class CardFactory : MonoBehaviour
     /// </summary>
     public BattleCard CreateBattleCard(CardDefinition cardDef)
     {
-        GameObject go = Instantiate(battleCardPrefab);
-        go.SetActive(true);
-        BattleCard card = go.GetComponent<BattleCard>();
+        BattleCard card = Instantiate(battleCardPrefab).GetComponent<BattleCard>();
         card.CardDefinition = cardDef;
         return card;
     }

@@ -11,6 +11,12 @@ public class CardPreview : MonoBehaviour
 
     public void Show(CardDefinition cd)
     {
-        nameText.text = ScriptLocalization.Get(string.Format("Cards/{0}_{1}_Name", cd.Type, cd.Lvl)) + " (level " + cd.Lvl + ")";
+        nameText.text = Title(cd);
+    }
+
+    // The card's name and level, as previews and the reward panel show it.
+    public static string Title(CardDefinition cd)
+    {
+        return ScriptLocalization.Get(string.Format("Cards/{0}_{1}_Name", cd.Type, cd.Lvl)) + " (level " + cd.Lvl + ")";
     }
 }

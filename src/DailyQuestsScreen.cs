@@ -57,16 +57,9 @@ public class DailyQuestsScreen : MonoBehaviour
         PlayFabMaster.Instance.UpdateClaimedDailyQuests(claimed.ToArray());
     }
 
+    // PlayFabMaster has cleared the claims; an open screen shows them claimable again.
     private void NewDayStarted()
     {
-        foreach (DailyQuest quest in quests)
-        {
-            quest.Claimed = false;
-        }
-        if (PlayFabMaster.Instance.ClaimedDailyQuests.Length > 0)
-        {
-            PlayFabMaster.Instance.UpdateClaimedDailyQuests(new int[0]);
-        }
         if (panel.activeSelf)
         {
             Show();

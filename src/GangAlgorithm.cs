@@ -17,8 +17,7 @@ public static class GangAlgorithm
     /// <summary>
     /// Every card of the build adds power: 1 for rare, 2 for epic, 4 for legendary, times its
     /// level + 1. Currencies, XP and tokens follow the power; each two cards of a rarity in the
-    /// build grant one card draw of that rarity. For example, two rare level-0 cards give power 2:
-    /// 20 gold, 4 dust, 10 XP, no gems, no tokens, one rare card.
+    /// build grant one card draw of that rarity.
     /// </summary>
     public static GangReward CreateReward(List<CardDefinition> inputCards)
     {

@@ -2,22 +2,22 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Damage number shown over a hit card for a moment.
+/// Damage number shown over a hit card for a moment, then given back to its pool.
 /// </summary>
 public class HitMark : MonoBehaviour
 {
     public Text text;
     public float showTime = 1f;
+    public int poolID;
 
     public void Show(int dmg)
     {
         text.text = "-" + dmg;
-        gameObject.SetActive(true);
         Invoke("Hide", showTime);
     }
 
     void Hide()
     {
-        gameObject.SetActive(false);
+        FastPoolManager.GetPool(poolID).FastDestroy(gameObject);
     }
 }

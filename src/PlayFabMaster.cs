@@ -79,9 +79,8 @@ public class PlayFabMaster : MonoBehaviour, IPlayFabLoginParticipantUser
 	{
 		Debug.Log("PlayFabMaster - Everything is loaded");
 		serverDay = Skorepina.ServerTime.GetSoftServerTime().Date;
-		// A day has begun since the last session: the daily quests can be claimed again.
-		if (lastSessionDay < serverDay && ClaimedDailyQuests.Length > 0)
-			UpdateClaimedDailyQuests(new int[0]);
+		if (lastSessionDay < serverDay)
+			ClearClaimedDailyQuests();
 		if (!everythingLoaded)
 			InvokeRepeating("CheckNewDay", newDayCheckInterval, newDayCheckInterval);
 		everythingLoaded = true;
@@ -112,8 +111,18 @@ public class PlayFabMaster : MonoBehaviour, IPlayFabLoginParticipantUser
 		{
 			serverDay = serverTime.Value.Date;
 			Debug.Log("PlayFabMaster - New day started: " + serverDay.ToString("yyyy-MM-dd"));
+			ClearClaimedDailyQuests();
 			if (NewDayStarted != null) NewDayStarted();
 		}
+	}
+
+	/// <summary>
+	/// A new day (since the last session, or while playing) lets the daily quests be claimed again.
+	/// </summary>
+	private void ClearClaimedDailyQuests()
+	{
+		if (ClaimedDailyQuests.Length > 0)
+			UpdateClaimedDailyQuests(new int[0]);
 	}
 
 	/// <summary>

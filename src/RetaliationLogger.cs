@@ -54,7 +54,6 @@ public class RetaliationLogger
 		}, error =>
 		{
 			Debug.Log("RetaliationLogger - GetUserData failed. Error: " + error.Error + " ErrorMessage: " + error.ErrorMessage);
-			ImmortalUI.Instance.connectionSoftPanel.Hide();
 			PlayFabMaster.Instance.HandlePlayFabError();
 		});
 	}

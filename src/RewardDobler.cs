@@ -16,12 +16,6 @@ public class RewardDobler : MonoBehaviour
 
 	public void Show(int gold, int gems, int dust, int xp, Action<bool> onChosen)
 	{
-		if (!UnityAdsManager.Instance.IsAdReady())
-		{
-			onChosen(false);
-			return;
-		}
-
 		this.onChosen = onChosen;
 		goldText.text = Skorepina.Utils.GetFormatedAmount(gold * 2);
 		gemsText.text = Skorepina.Utils.GetFormatedAmount(gems * 2);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using I2.Loc;
 using BrivaVia;
 
 /// <summary>
@@ -32,7 +31,7 @@ public class RewardPanel : MonoBehaviour
 
     public void ShowCard(CardDefinition card)
     {
-        Show("Card: " + ScriptLocalization.Get(string.Format("Cards/{0}_{1}_Name", card.Type, card.Lvl)) + " (level " + card.Lvl + ")");
+        Show("Card: " + CardPreview.Title(card));
     }
 
     public void ShowToken(TokenDefinition token)

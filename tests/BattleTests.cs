@@ -91,7 +91,12 @@ public class BattleTests
 		Assert.Same(rat.gameObject, watcher.senders.Single());
 		Assert.Equal("6", rat.UI.hpText.text);
 		Assert.True(rat.UI.damagedMark.activeSelf);
-		Assert.Equal("-4", BattleManager.Instance.UI.hitMarkParent.GetComponentInChildren<HitMark>().text.text);
+		HitMark mark = BattleManager.Instance.UI.hitMarkParent.GetComponentInChildren<HitMark>();
+		Assert.Equal("-4", mark.text.text);
+		// Once hidden, the mark is back in its pool and shows the next hit.
+		World.Run(1.1f);
+		rat.GotHit(necro, 1);
+		Assert.True(mark.gameObject.activeSelf && mark.text.text == "-1");
 		AudioMaster.Instance.PlayCashManipulation();
 		Assert.Contains("[Audio] CashManipulation", World.Output);
 
@@ -119,6 +124,16 @@ public class BattleTests
 		Assert.Contains("Battle - turn 5", World.Output);
 		Assert.True(t.BattleWon);
 		Assert.Equal(0, t.PlayerCardsKilled);
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+
+		// Cleared and fought again: a lost battle counts the player's dead.
+		t.Clear();
+		Assert.False(t.BattleFoughtCurrently);
+		Assert.Empty(t.PlayerBuild);
+		Fight(new[] { Card("RAT") }, new[] { Card("PALADIN") });
+		Assert.True(EngineLoop.RunUntil(() => t.BattleFoughtCurrently, 60f));
+		Assert.False(t.BattleWon);
+		Assert.Equal(1, t.PlayerCardsKilled);
 		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
 	}
 
@@ -367,19 +382,5 @@ public class BattleTests
 		Assert.Equal(2, Observer.GetAllBattleCards(PLAYER_SIDE.OPPONENT).Count);
 		Assert.Equal(2, Observer.GetAllBattleCards(PLAYER_SIDE.PLAYER).Count);
 		Assert.Equal(7, (int)blob.Shield);
-	}
-
-	[Fact]
-	public void Rule_LostBattleCountsTheDeadAndReturns()
-	{
-		World.Start("dev-battle");
-		BattleTransporter t = Fight(new[] { Card("RAT") }, new[] { Card("PALADIN") });
-		Assert.True(EngineLoop.RunUntil(() => t.BattleFoughtCurrently, 60f));
-		Assert.False(t.BattleWon);
-		Assert.Equal(1, t.PlayerCardsKilled);
-		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
-		t.Clear();
-		Assert.False(t.BattleFoughtCurrently);
-		Assert.Empty(t.PlayerBuild);
 	}
 }

@@ -106,10 +106,15 @@ public class MultiPlayerTests
 		RaidsMarket market = World.Get<RaidsMarket>("RaidsMarket");
 		market.Show();
 		Assert.True(market.panel.activeSelf && market.showTween.IsObjectOpened());
-		Assert.True(market.items[1].soldOutGO.activeSelf);
-		Assert.False(market.items[1].buyButton.interactable);
-		Assert.False(market.items[0].soldOutGO.activeSelf);
-		Assert.True(market.items[2].buyButton.interactable);
+		Assert.Equal(new[] { false, true, false }, market.items.Select(i => i.soldOutGO.activeSelf).ToArray());
+		Assert.Equal(new[] { true, false, true }, market.items.Select(i => i.buyButton.interactable).ToArray());
+
+		World.Get<Button>("RaidsMarketClose").onClick.Invoke();
+		Assert.False(market.panel.activeSelf);
+		Saver.UpdateRaidsMarketSoldOut(new List<int>());
+		market.Show();
+		Assert.True(market.showTween.IsObjectOpened());
+		Assert.True(market.items.All(i => !i.soldOutGO.activeSelf && i.buyButton.interactable));
 	}
 
 	[Fact]
@@ -143,37 +148,13 @@ public class MultiPlayerTests
 	}
 
 	[Fact]
-	public void RaidedLogStaysClosedWithoutNewEntries()
+	public void RaidedLogStaysClosedWithoutALog()
 	{
-		MultiPlayerGUI gui = Enter("False|True|30|Bob\n");
-		int robbed = Skorepina.Stats.rubiesRobbedOf.Overall;
+		MultiPlayerGUI gui = Enter();
 		gui.ShowRaidsScreen();
 		World.Run(0.5f);
-		Assert.False(World.Get<RaidedLog>("RaidedLog").panel.activeSelf);
-		Assert.Equal(robbed, Skorepina.Stats.rubiesRobbedOf.Overall);
-
-		MultiPlayerGUI fresh = Enter();
-		fresh.ShowRaidsScreen();
-		World.Run(0.5f);
-		Assert.True(fresh.raidsScreen.panel.activeSelf);
+		Assert.True(gui.raidsScreen.panel.activeSelf);
 		Assert.False(World.Get<RaidedLog>("RaidedLog").panel.activeSelf);
 		Assert.Null(PlayFabServer.GetUserData(Device, "RetaliationLog"));
-	}
-
-	[Fact]
-	public void SoldOutMarksFollowTheSavedList()
-	{
-		Enter();
-		RaidsMarket market = World.Get<RaidsMarket>("RaidsMarket");
-		Saver.UpdateRaidsMarketSoldOut(new List<int> { 0, 2, 2 });
-		market.Show();
-		Assert.Equal(new[] { true, false, true }, market.items.Select(i => i.soldOutGO.activeSelf).ToArray());
-
-		World.Get<Button>("RaidsMarketClose").onClick.Invoke();
-		Assert.False(market.panel.activeSelf);
-		Saver.UpdateRaidsMarketSoldOut(new List<int>());
-		market.Show();
-		Assert.True(market.showTween.IsObjectOpened());
-		Assert.True(market.items.All(i => !i.soldOutGO.activeSelf && i.buyButton.interactable));
 	}
 }

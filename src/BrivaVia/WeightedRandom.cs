@@ -14,9 +14,10 @@ namespace BrivaVia
 
         public void AddWeight(T item, float weight)
         {
+            if (weight <= 0f)
+                return;
             items.Add(new KeyValuePair<T, float>(item, weight));
-            if (weight > 0f)
-                totalWeight += weight;
+            totalWeight += weight;
         }
 
         /// <summary>
@@ -28,8 +29,6 @@ namespace BrivaVia
             T last = default(T);
             foreach (var item in items)
             {
-                if (item.Value <= 0f)
-                    continue;
                 last = item.Key;
                 if (r < item.Value)
                     return item.Key;

@@ -3,6 +3,6 @@ namespace Facebook.Unity {
 	public class AccessToken {
 		public static AccessToken CurrentAccessToken { get { return null; } }
 
-		public string TokenString { get; private set; }
+		public string TokenString { get; }
 	}
 }

@@ -51,7 +51,6 @@ namespace PlayFab.ClientModels {
 
 	public class UpdateUserDataRequest {
 		public Dictionary<string, string> Data;
-		public List<string> KeysToRemove;
 		public UserDataPermission Permission;
 	}
 
@@ -59,12 +58,7 @@ namespace PlayFab.ClientModels {
 
 	public class GetUserInventoryRequest { }
 
-	public class GetUserInventoryResult {
-		public List<ItemInstance> Inventory;
-		public Dictionary<string, int> VirtualCurrency;
-	}
-
-	public class ItemInstance { public string ItemId; }
+	public class GetUserInventoryResult { public Dictionary<string, int> VirtualCurrency; }
 
 	public class AddUserVirtualCurrencyRequest {
 		public string VirtualCurrency;
@@ -76,11 +70,7 @@ namespace PlayFab.ClientModels {
 		public int Amount;
 	}
 
-	public class ModifyUserVirtualCurrencyResult {
-		public string VirtualCurrency;
-		public int Balance;
-		public int BalanceChange;
-	}
+	public class ModifyUserVirtualCurrencyResult { }
 
 	public class GetAccountInfoRequest { }
 
@@ -114,7 +104,6 @@ namespace PlayFab.ClientModels {
 	public class GetLeaderboardResult { public List<PlayerLeaderboardEntry> Leaderboard; }
 
 	public class PlayerLeaderboardEntry {
-		public string PlayFabId;
 		public string DisplayName;
 		public int StatValue;
 		public int Position;

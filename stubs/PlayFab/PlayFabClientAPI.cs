@@ -40,17 +40,13 @@ namespace PlayFab {
 				if (request.Data != null)
 					foreach (KeyValuePair<string, string> kv in request.Data)
 						if (kv.Value == null) p.Data.Remove(kv.Key); else p.Data[kv.Key] = kv.Value;
-				if (request.KeysToRemove != null)
-					foreach (string key in request.KeysToRemove) p.Data.Remove(key);
 				PlayFabServer.Save();
 				return new UpdateUserDataResult();
 			});
 		}
 
 		public static void GetUserInventory(GetUserInventoryRequest request, Action<GetUserInventoryResult> resultCallback, Action<PlayFabError> errorCallback) {
-			Serve(resultCallback, errorCallback, p => new GetUserInventoryResult {
-				Inventory = new List<ItemInstance>(), VirtualCurrency = new Dictionary<string, int>(p.VirtualCurrency)
-			});
+			Serve(resultCallback, errorCallback, p => new GetUserInventoryResult { VirtualCurrency = new Dictionary<string, int>(p.VirtualCurrency) });
 		}
 
 		public static void AddUserVirtualCurrency(AddUserVirtualCurrencyRequest request, Action<ModifyUserVirtualCurrencyResult> resultCallback, Action<PlayFabError> errorCallback) {
@@ -94,7 +90,7 @@ namespace PlayFab {
 			Serve(resultCallback, errorCallback, p => new GetLeaderboardResult {
 				Leaderboard = PlayFabServer.Data.Players.Where(kv => kv.Value.Statistics.ContainsKey(request.StatisticName))
 					.OrderByDescending(kv => kv.Value.Statistics[request.StatisticName]).ThenBy(kv => kv.Key)
-					.Select((kv, i) => new PlayerLeaderboardEntry { PlayFabId = kv.Key, DisplayName = kv.Value.DisplayName, StatValue = kv.Value.Statistics[request.StatisticName], Position = i })
+					.Select((kv, i) => new PlayerLeaderboardEntry { DisplayName = kv.Value.DisplayName, StatValue = kv.Value.Statistics[request.StatisticName], Position = i })
 					.Skip(request.StartPosition).Take(request.MaxResultsCount ?? 100).ToList()
 			});
 		}
@@ -128,7 +124,7 @@ namespace PlayFab {
 				return Error(PlayFabErrorCode.InsufficientFunds, "Insufficient funds: " + balance + " " + code);
 			p.VirtualCurrency[code] = balance + change;
 			PlayFabServer.Save();
-			return new ModifyUserVirtualCurrencyResult { VirtualCurrency = code, Balance = balance + change, BalanceChange = change };
+			return new ModifyUserVirtualCurrencyResult();
 		}
 
 		private static Dictionary<string, string> Pick(Dictionary<string, string> all, List<string> keys) {

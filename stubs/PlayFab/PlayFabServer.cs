@@ -14,13 +14,8 @@ namespace PlayFab {
 		// Added to the real clock by GetTime.
 		public static TimeSpan TimeOffset { get; set; }
 
-		// The store file; null keeps the store in memory only. Setting it opens that store.
-		public static string StorePath {
-			get { return path; }
-			set { Open(value); }
-		}
-
-		// Loads the store at path, or starts one from the shipped title data (and writes it there).
+		// Loads the store at path, or starts one from the shipped title data (and writes it there);
+		// a null path keeps the store in memory only.
 		public static void Open(string path) {
 			PlayFabServer.path = path;
 			session = null;
@@ -33,12 +28,6 @@ namespace PlayFab {
 			}
 		}
 
-		// A fresh in-memory store, nobody logged in, no time offset.
-		public static void Reset() {
-			Open(null);
-			TimeOffset = TimeSpan.Zero;
-		}
-
 		// who: a PlayFabId or a device id. Null when the player or the key is unknown.
 		public static string GetUserData(string who, string key) {
 			PlayerRecord p = Find(who, false);
@@ -46,15 +35,14 @@ namespace PlayFab {
 			return p != null && p.Data.TryGetValue(key, out value) ? value : null;
 		}
 
-		// Writes (or with a null value removes) a user data key; an unknown device gets an account.
+		// Writes a user data key; an unknown device gets an account.
 		public static void SetUserData(string who, string key, string value) {
-			PlayerRecord p = Find(who, true);
-			if (value == null) p.Data.Remove(key); else p.Data[key] = value;
+			Find(who, true).Data[key] = value;
 			Save();
 		}
 
 		public static void SetTitleData(string key, string value) {
-			if (value == null) Data.TitleData.Remove(key); else Data.TitleData[key] = value;
+			store.TitleData[key] = value;
 			Save();
 		}
 
@@ -65,15 +53,12 @@ namespace PlayFab {
 		}
 
 		internal static Store Data {
-			get {
-				if (store == null) Open(path);
-				return store;
-			}
+			get { return store; }
 		}
 
 		internal static PlayerRecord Find(string who, bool create) {
 			PlayerRecord p;
-			if (Data.Players.TryGetValue(who, out p)) return p;
+			if (store.Players.TryGetValue(who, out p)) return p;
 			foreach (PlayerRecord q in store.Players.Values)
 				if (q.DeviceId == who) return q;
 			if (!create) return null;
@@ -83,7 +68,7 @@ namespace PlayFab {
 		}
 
 		internal static string IdOf(PlayerRecord p) {
-			foreach (KeyValuePair<string, PlayerRecord> kv in Data.Players)
+			foreach (KeyValuePair<string, PlayerRecord> kv in store.Players)
 				if (kv.Value == p) return kv.Key;
 			return null;
 		}

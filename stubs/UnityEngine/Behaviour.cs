@@ -29,16 +29,16 @@ namespace UnityEngine {
 				awoken = true;
 				Message("Awake");
 			}
-			if (isEnabled && !destroyed && gameObject.activeInHierarchy) Message("OnEnable");
+			if (isActiveAndEnabled) Message("OnEnable");
 		}
 
 		internal void Deactivate() {
 			if (awoken && isEnabled) Message("OnDisable");
 			MonoBehaviour mb = this as MonoBehaviour;
-			if (mb != null) mb.StopAllCoroutines();
+			if (mb != null) EngineLoop.StopCoroutines(mb);
 		}
 
-		internal static MethodInfo FindMethod(Type type, string name, int parameters) {
+		static MethodInfo FindMethod(Type type, string name, int parameters) {
 			string key = type.FullName + "." + name + "/" + parameters;
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found)) return found;
@@ -54,16 +54,16 @@ namespace UnityEngine {
 			return found;
 		}
 
-		// Calls the named method if the class has it; an exception is logged, as Unity does.
-		internal object Message(string method, params object[] args) {
+		// Calls the named method if the class has it (false if not); an exception is logged, as Unity does.
+		internal bool Message(string method, params object[] args) {
 			MethodInfo m = FindMethod(GetType(), method, args.Length);
-			if (m == null) return null;
+			if (m == null) return false;
 			try {
-				return m.Invoke(this, args);
+				m.Invoke(this, args);
 			} catch (TargetInvocationException e) {
 				Debug.LogException(e.InnerException);
-				return null;
 			}
+			return true;
 		}
 	}
 }

@@ -1,9 +1,7 @@
 // Stand-in for the Unity engine: what Object.Instantiate does (copy a hierarchy with its serialized fields).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using UnityEngine.Events;
 
 namespace UnityEngine {
 	static class Cloner {
@@ -32,7 +30,6 @@ namespace UnityEngine {
 			Transform t = original.transform;
 			clone.transform.localPosition = t.localPosition;
 			clone.transform.localRotation = t.localRotation;
-			clone.transform.localScale = t.localScale;
 			foreach (Transform child in t) Shell(child.gameObject, map).transform.SetParentQuiet(clone.transform);
 			return clone;
 		}
@@ -41,16 +38,15 @@ namespace UnityEngine {
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType) {
 				bool engine = t.Assembly == typeof(Cloner).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(UnityEventBase).IsAssignableFrom(f.FieldType)) continue;
-					if (!engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+					if (f.IsInitOnly || !engine && !f.IsPublic) continue;
 					object value;
 					if (Copy(f.GetValue(from), f.FieldType, map, out value)) f.SetValue(to, value);
 				}
 			}
 		}
 
-		// What Unity serializes: values, strings, engine objects (remapped into the clone),
-		// arrays and lists of those, [Serializable] classes; anything else keeps the new object's own value.
+		// What Unity serializes, as far as the game's prefabs hold it: values, strings, engine objects
+		// (remapped into the clone) and arrays of those; anything else keeps the new object's own value.
 		static bool Copy(object value, Type type, Dictionary<Object, Object> map, out object copy) {
 			copy = value;
 			if (value == null || type.IsValueType || value is string) return true;
@@ -59,30 +55,15 @@ namespace UnityEngine {
 				if (map.TryGetValue((Object)value, out mapped)) copy = mapped;
 				return true;
 			}
-			if (value is Array) {
-				Array from = (Array)value;
-				Array to = Array.CreateInstance(type.GetElementType(), from.Length);
-				for (int i = 0; i < from.Length; i++) {
-					object item;
-					if (!Copy(from.GetValue(i), type.GetElementType(), map, out item)) return false;
-					to.SetValue(item, i);
-				}
-				copy = to;
-				return true;
+			if (!(value is Array)) return false;
+			Array from = (Array)value;
+			Array to = Array.CreateInstance(type.GetElementType(), from.Length);
+			for (int i = 0; i < from.Length; i++) {
+				object item;
+				if (!Copy(from.GetValue(i), type.GetElementType(), map, out item)) return false;
+				to.SetValue(item, i);
 			}
-			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) {
-				IList to = (IList)Activator.CreateInstance(type);
-				foreach (object o in (IList)value) {
-					object item;
-					if (!Copy(o, type.GetGenericArguments()[0], map, out item)) return false;
-					to.Add(item);
-				}
-				copy = to;
-				return true;
-			}
-			if (!type.IsDefined(typeof(SerializableAttribute), false) || type.Namespace != null && type.Namespace.StartsWith("System") || typeof(Delegate).IsAssignableFrom(type) || value.GetType() != type) return false;
-			copy = Activator.CreateInstance(type, true);
-			CopyFields(value, copy, map);
+			copy = to;
 			return true;
 		}
 	}

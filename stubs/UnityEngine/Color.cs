@@ -14,25 +14,6 @@ namespace UnityEngine {
 		public static Color black { get { return new Color(0f, 0f, 0f); } }
 		public static Color red { get { return new Color(1f, 0f, 0f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f); } }
-		public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-
-		public static bool operator ==(Color x, Color y) {
-			return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
-		}
-
-		public static bool operator !=(Color x, Color y) {
-			return !(x == y);
-		}
-
-		public override bool Equals(object other) {
-			return other is Color && this == (Color)other;
-		}
-
-		public override int GetHashCode() {
-			return r.GetHashCode() ^ g.GetHashCode() << 2 ^ b.GetHashCode() >> 2 ^ a.GetHashCode() >> 1;
-		}
 
 		public override string ToString() {
 			return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")";

@@ -20,12 +20,8 @@ namespace UnityEngine {
 			return owner.GetComponent<T>();
 		}
 
-		public T GetComponentInChildren<T>(bool includeInactive = false) {
-			return owner.GetComponentInChildren<T>(includeInactive);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
-			return owner.GetComponentsInChildren<T>(includeInactive);
+		public T GetComponentInChildren<T>() {
+			return owner.GetComponentInChildren<T>();
 		}
 	}
 }

@@ -5,7 +5,7 @@ using System.Collections;
 namespace UnityEngine {
 	public sealed class Coroutine {
 		internal readonly MonoBehaviour owner;
-		internal readonly IEnumerator routine;
+		readonly IEnumerator routine;
 		internal bool done;
 		internal Coroutine waitFor;
 		int resumeFrame;
@@ -42,7 +42,6 @@ namespace UnityEngine {
 			resumeAt = 0;
 			if (yielded is WaitForSeconds) resumeAt = EngineLoop.now + ((WaitForSeconds)yielded).seconds;
 			else if (yielded is Coroutine) waitFor = (Coroutine)yielded;
-			else if (yielded is IEnumerator) waitFor = owner.StartCoroutine((IEnumerator)yielded);
 		}
 
 		internal void Stop() {

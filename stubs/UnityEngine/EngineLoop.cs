@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: the player loop on simulated time, driven by the host and the tests.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -12,14 +11,14 @@ namespace UnityEngine {
 			public float rate;
 		}
 
-		public static float FrameSeconds = 0.05f;
+		internal const float FrameSeconds = 0.05f;
 		public static bool QuitRequested;
 		internal static double now;
 		internal static int frameCount;
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<InvokeCall> invokes = new List<InvokeCall>();
-		static readonly List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>>();
+		static readonly List<Object> doomed = new List<Object>();
 		static List<Action> posted = new List<Action>();
 		static HashSet<KeyCode> keysNext = new HashSet<KeyCode>();
 		internal static HashSet<KeyCode> keysNow = new HashSet<KeyCode>();
@@ -29,7 +28,7 @@ namespace UnityEngine {
 			get { return objects.ToArray(); }
 		}
 
-		// One frame: posted actions, Start, Update, due Invokes, coroutines, then due Destroys.
+		// One frame: posted actions, Start, Update, due Invokes, coroutines, then Destroys.
 		public static void Frame() {
 			now += FrameSeconds;
 			frameCount++;
@@ -48,8 +47,7 @@ namespace UnityEngine {
 			foreach (MonoBehaviour b in live) {
 				if (b.started || !b.isActiveAndEnabled) continue;
 				b.started = true;
-				IEnumerator routine = b.Message("Start") as IEnumerator;
-				if (routine != null) b.StartCoroutine(routine);
+				b.Message("Start");
 				// As on a phone, a starting component hears that the application is not paused.
 				b.Message("OnApplicationPause", false);
 			}
@@ -61,9 +59,9 @@ namespace UnityEngine {
 				if (!c.done && c.Ready) c.Step();
 			}
 			coroutines.RemoveAll(c => c.done);
-			List<KeyValuePair<Object, double>> due = doomed.FindAll(d => d.Value <= now + 1e-6);
-			doomed.RemoveAll(d => d.Value <= now + 1e-6);
-			foreach (KeyValuePair<Object, double> d in due) DestroyNow(d.Key);
+			Object[] due = doomed.ToArray();
+			doomed.Clear();
+			foreach (Object o in due) DestroyNow(o);
 			keysNow.Clear();
 		}
 
@@ -153,9 +151,9 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine) {
+		internal static void StopCoroutines(MonoBehaviour owner) {
 			foreach (Coroutine c in coroutines) {
-				if (ReferenceEquals(c.owner, owner) && (routine == null || c.routine == routine)) c.Stop();
+				if (ReferenceEquals(c.owner, owner)) c.Stop();
 			}
 		}
 
@@ -163,29 +161,22 @@ namespace UnityEngine {
 			invokes.Add(new InvokeCall { target = target, method = method, due = now + time, rate = rate });
 		}
 
-		internal static void CancelInvokes(MonoBehaviour target, string method) {
-			invokes.RemoveAll(i => ReferenceEquals(i.target, target) && (method == null || i.method == method));
-		}
-
-		internal static bool HasInvoke(MonoBehaviour target, string method) {
-			return invokes.Exists(i => ReferenceEquals(i.target, target) && (method == null || i.method == method));
+		static void CancelInvokes(MonoBehaviour target) {
+			invokes.RemoveAll(i => ReferenceEquals(i.target, target));
 		}
 
 		static void RunInvokes() {
 			foreach (InvokeCall call in invokes.ToArray()) {
 				if (!invokes.Contains(call) || call.due > now + 1e-6) continue;
-				if (call.rate < 0 || !call.target) invokes.Remove(call);
+				if (call.rate < 0) invokes.Remove(call);
 				else call.due += Math.Max(call.rate, FrameSeconds);
-				if (!call.target) continue;
-				if (Behaviour.FindMethod(call.target.GetType(), call.method, 0) == null)
+				if (!call.target.Message(call.method))
 					Debug.LogError("Trying to Invoke method: " + call.target.GetType().Name + "." + call.method + " couldn't be called.");
-				else
-					call.target.Message(call.method);
 			}
 		}
 
-		internal static void DestroyLater(Object obj, float t) {
-			doomed.Add(new KeyValuePair<Object, double>(obj, now + t));
+		internal static void DestroyLater(Object obj) {
+			doomed.Add(obj);
 		}
 
 		// OnDisable (if it was active) and OnDestroy, children too; then it equals null.
@@ -215,8 +206,8 @@ namespace UnityEngine {
 			}
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null) {
-				StopCoroutines(mb, null);
-				CancelInvokes(mb, null);
+				StopCoroutines(mb);
+				CancelInvokes(mb);
 			}
 			c.destroyed = true;
 		}

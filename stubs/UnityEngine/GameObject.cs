@@ -18,10 +18,6 @@ namespace UnityEngine {
 			get { return (Transform)components[0]; }
 		}
 
-		public GameObject gameObject {
-			get { return this; }
-		}
-
 		public bool activeSelf {
 			get { return active; }
 		}
@@ -60,14 +56,10 @@ namespace UnityEngine {
 		}
 
 		public T AddComponent<T>() where T : Component {
-			return (T)AddComponent(typeof(T));
-		}
-
-		public Component AddComponent(Type componentType) {
-			Component c = AddComponentRaw(componentType);
+			Component c = AddComponentRaw(typeof(T));
 			Behaviour b = c as Behaviour;
 			if (b != null && activeInHierarchy) b.Activate();
-			return c;
+			return (T)c;
 		}
 
 		internal Component AddComponentRaw(Type componentType) {
@@ -82,40 +74,22 @@ namespace UnityEngine {
 			return default(T);
 		}
 
-		public Component GetComponent(Type type) {
-			foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
-
 		public T[] GetComponents<T>() {
 			List<T> found = new List<T>();
 			foreach (Component c in components) if (c is T) found.Add((T)(object)c);
 			return found.ToArray();
 		}
 
-		public T GetComponentInChildren<T>(bool includeInactive = false) {
-			T[] all = GetComponentsInChildren<T>(includeInactive);
-			return all.Length > 0 ? all[0] : default(T);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
-			List<T> found = new List<T>();
-			Collect(found, includeInactive);
-			return found.ToArray();
-		}
-
-		void Collect<T>(List<T> found, bool includeInactive) {
-			if (!includeInactive && !activeInHierarchy) return;
-			found.AddRange(GetComponents<T>());
-			foreach (Transform child in transform) child.gameObject.Collect(found, includeInactive);
-		}
-
-		// Active objects only, as Unity's.
-		public static GameObject Find(string name) {
-			foreach (GameObject go in EngineLoop.AllObjects) {
-				if (go.name == name && go.activeInHierarchy) return go;
+		// The first on this active object or its active children, depth first.
+		public T GetComponentInChildren<T>() {
+			if (!activeInHierarchy) return default(T);
+			T found = GetComponent<T>();
+			if (found != null) return found;
+			foreach (Transform child in transform) {
+				found = child.gameObject.GetComponentInChildren<T>();
+				if (found != null) return found;
 			}
-			return null;
+			return default(T);
 		}
 	}
 }

@@ -4,9 +4,5 @@ namespace UnityEngine {
 		public static bool GetKey(KeyCode key) {
 			return EngineLoop.keysNow.Contains(key);
 		}
-
-		public static bool GetKeyDown(KeyCode key) {
-			return EngineLoop.keysNow.Contains(key);
-		}
 	}
 }

@@ -1,11 +1,6 @@
-// Stand-in for the Unity engine: UnityEngine.KeyCode (the keys a phone has, Unity's values).
+// Stand-in for the Unity engine: UnityEngine.KeyCode (the keys the game reads, Unity's values).
 namespace UnityEngine {
 	public enum KeyCode {
-		None = 0,
-		Backspace = 8,
-		Return = 13,
-		Escape = 27,
-		Space = 32,
-		Menu = 319
+		Escape = 27
 	}
 }

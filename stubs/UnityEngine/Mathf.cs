@@ -7,12 +7,8 @@ namespace UnityEngine {
 			return value < min ? min : value > max ? max : value;
 		}
 
-		public static float Clamp(float value, float min, float max) {
-			return value < min ? min : value > max ? max : value;
-		}
-
 		public static float Clamp01(float value) {
-			return Clamp(value, 0f, 1f);
+			return value < 0f ? 0f : value > 1f ? 1f : value;
 		}
 
 		public static int Min(int a, int b) {
@@ -27,32 +23,12 @@ namespace UnityEngine {
 			return a > b ? a : b;
 		}
 
-		public static float Max(float a, float b) {
-			return a > b ? a : b;
-		}
-
 		public static int Abs(int value) {
-			return Math.Abs(value);
-		}
-
-		public static float Abs(float value) {
 			return Math.Abs(value);
 		}
 
 		public static int RoundToInt(float f) {
 			return (int)Math.Round(f);
-		}
-
-		public static int FloorToInt(float f) {
-			return (int)Math.Floor(f);
-		}
-
-		public static int CeilToInt(float f) {
-			return (int)Math.Ceiling(f);
-		}
-
-		public static float Lerp(float a, float b, float t) {
-			return a + (b - a) * Clamp01(t);
 		}
 	}
 }

@@ -13,22 +13,6 @@ namespace UnityEngine {
 			EngineLoop.AddInvoke(this, methodName, time, repeatRate);
 		}
 
-		public void CancelInvoke() {
-			EngineLoop.CancelInvokes(this, null);
-		}
-
-		public void CancelInvoke(string methodName) {
-			EngineLoop.CancelInvokes(this, methodName);
-		}
-
-		public bool IsInvoking() {
-			return EngineLoop.HasInvoke(this, null);
-		}
-
-		public bool IsInvoking(string methodName) {
-			return EngineLoop.HasInvoke(this, methodName);
-		}
-
 		// Runs the routine at once up to its first yield, as Unity does.
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			if (!gameObject.activeInHierarchy) {
@@ -43,14 +27,6 @@ namespace UnityEngine {
 
 		public void StopCoroutine(Coroutine routine) {
 			if (routine != null && routine.owner == this) routine.Stop();
-		}
-
-		public void StopCoroutine(IEnumerator routine) {
-			EngineLoop.StopCoroutines(this, routine);
-		}
-
-		public void StopAllCoroutines() {
-			EngineLoop.StopCoroutines(this, null);
 		}
 	}
 }

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.Object (destroyed objects equal null, Destroy, Instantiate, Find).
-using System;
+// Stand-in for the Unity engine: UnityEngine.Object (destroyed objects equal null, Destroy, Instantiate).
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -12,10 +11,6 @@ namespace UnityEngine {
 		public virtual string name {
 			get { return objectName; }
 			set { objectName = value; }
-		}
-
-		public int GetInstanceID() {
-			return id;
 		}
 
 		public override string ToString() {
@@ -46,43 +41,18 @@ namespace UnityEngine {
 			return !(a == b);
 		}
 
-		// Unity destroys at the end of the frame (or t seconds later).
-		public static void Destroy(Object obj, float t = 0f) {
-			if (obj) EngineLoop.DestroyLater(obj, t);
+		// Unity destroys at the end of the frame.
+		public static void Destroy(Object obj) {
+			if (obj) EngineLoop.DestroyLater(obj);
 		}
 
-		public static void DestroyImmediate(Object obj) {
-			if (obj) EngineLoop.DestroyNow(obj);
-		}
-
+		// Only a root object is kept, as in Unity.
 		public static void DontDestroyOnLoad(Object target) {
-			GameObject go = target as GameObject;
-			if (target is Component) go = ((Component)target).gameObject;
-			if (go) go.transform.root.gameObject.keepOnLoad = true;
+			((GameObject)target).keepOnLoad = true;
 		}
 
-		public static T Instantiate<T>(T original, Transform parent = null) where T : Object {
-			Component c = original as Component;
-			GameObject source = c != null ? c.gameObject : (GameObject)(Object)original;
-			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-			Cloner.Clone(source, parent, map);
-			return (T)map[original];
-		}
-
-		public static T FindObjectOfType<T>() where T : Object {
-			T[] all = FindObjectsOfType<T>();
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		// Components on active objects, in creation order.
-		public static T[] FindObjectsOfType<T>() where T : Object {
-			List<T> found = new List<T>();
-			foreach (GameObject go in EngineLoop.AllObjects) {
-				if (!go.activeInHierarchy) continue;
-				if (go is T) found.Add((T)(Object)go);
-				foreach (Component c in go.components) if (c is T) found.Add((T)(Object)c);
-			}
-			return found.ToArray();
+		public static GameObject Instantiate(GameObject original, Transform parent = null) {
+			return Cloner.Clone(original, parent, new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance));
 		}
 	}
 }

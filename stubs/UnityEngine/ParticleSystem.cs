@@ -1,14 +1,6 @@
-// Stand-in for the Unity engine: UnityEngine.ParticleSystem (nothing to see; Play marks it playing).
+// Stand-in for the Unity engine: UnityEngine.ParticleSystem (nothing to draw here).
 namespace UnityEngine {
 	public class ParticleSystem : Component {
-		public bool isPlaying { get; private set; }
-
-		public void Play() {
-			isPlaying = true;
-		}
-
-		public void Stop() {
-			isPlaying = false;
-		}
+		public void Play() { }
 	}
 }

@@ -5,13 +5,7 @@ using System.Text.Json;
 
 namespace UnityEngine {
 	public static class PlayerPrefs {
-		class Store {
-			public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
-			public Dictionary<string, float> Floats { get; set; } = new Dictionary<string, float>();
-			public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
-		}
-
-		static Store store = new Store();
+		static Dictionary<string, string> store = new Dictionary<string, string>();
 		static string filePath;
 
 		// Setting: null keeps the prefs in memory only. Setting it starts over from that file, if present.
@@ -19,52 +13,21 @@ namespace UnityEngine {
 			get { return filePath; }
 			set {
 				filePath = value;
-				store = value != null && File.Exists(value) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(value)) : new Store();
+				store = value != null && File.Exists(value) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(value)) : new Dictionary<string, string>();
 			}
 		}
 
 		public static bool HasKey(string key) {
-			return store.Ints.ContainsKey(key) || store.Floats.ContainsKey(key) || store.Strings.ContainsKey(key);
+			return store.ContainsKey(key);
 		}
 
-		public static string GetString(string key, string defaultValue = "") {
+		public static string GetString(string key) {
 			string value;
-			return store.Strings.TryGetValue(key, out value) ? value : defaultValue;
+			return store.TryGetValue(key, out value) ? value : "";
 		}
 
 		public static void SetString(string key, string value) {
-			DeleteKey(key);
-			store.Strings[key] = value;
-		}
-
-		public static int GetInt(string key, int defaultValue = 0) {
-			int value;
-			return store.Ints.TryGetValue(key, out value) ? value : defaultValue;
-		}
-
-		public static void SetInt(string key, int value) {
-			DeleteKey(key);
-			store.Ints[key] = value;
-		}
-
-		public static float GetFloat(string key, float defaultValue = 0f) {
-			float value;
-			return store.Floats.TryGetValue(key, out value) ? value : defaultValue;
-		}
-
-		public static void SetFloat(string key, float value) {
-			DeleteKey(key);
-			store.Floats[key] = value;
-		}
-
-		public static void DeleteKey(string key) {
-			store.Ints.Remove(key);
-			store.Floats.Remove(key);
-			store.Strings.Remove(key);
-		}
-
-		public static void DeleteAll() {
-			store = new Store();
+			store[key] = value;
 		}
 
 		public static void Save() {

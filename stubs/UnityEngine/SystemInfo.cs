@@ -2,7 +2,7 @@
 namespace UnityEngine {
 	public static class SystemInfo {
 		public static string deviceUniqueIdentifier { get; set; } = "stand-in-device";
-		public static string operatingSystem { get; set; } = "Android OS (stand-in)";
-		public static string deviceModel { get; set; } = "Stand-in phone";
+		public static string operatingSystem { get; } = "Android OS (stand-in)";
+		public static string deviceModel { get; } = "Stand-in phone";
 	}
 }

@@ -1,20 +1,12 @@
 // Stand-in for the Unity engine: UnityEngine.Time (simulated; advanced by EngineLoop.Frame).
 namespace UnityEngine {
 	public static class Time {
-		public static float time {
-			get { return (float)EngineLoop.now; }
-		}
-
 		public static float deltaTime {
 			get { return EngineLoop.FrameSeconds; }
 		}
 
 		public static float realtimeSinceStartup {
 			get { return (float)EngineLoop.now; }
-		}
-
-		public static int frameCount {
-			get { return EngineLoop.frameCount; }
 		}
 	}
 }

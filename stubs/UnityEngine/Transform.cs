@@ -8,51 +8,19 @@ namespace UnityEngine {
 		Transform parentTransform;
 
 		public Vector3 localPosition { get; set; }
-		public Quaternion localRotation { get; set; } = Quaternion.identity;
-		public Vector3 localScale { get; set; } = Vector3.one;
+		public Quaternion localRotation { get; set; }
 
 		public Vector3 position {
 			get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
 			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
 		}
 
-		public Quaternion rotation {
-			get { return localRotation; }
-			set { localRotation = value; }
-		}
-
 		public Transform parent {
 			get { return parentTransform; }
-			set { SetParent(value); }
-		}
-
-		public Transform root {
-			get { return parentTransform == null ? this : parentTransform.root; }
 		}
 
 		public int childCount {
 			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index) {
-			return children[index];
-		}
-
-		// Children by name, or a path "a/b"; inactive ones too.
-		public Transform Find(string n) {
-			Transform t = this;
-			foreach (string part in n.Split('/')) {
-				Transform next = null;
-				foreach (Transform child in t.children) {
-					if (child.name == part) {
-						next = child;
-						break;
-					}
-				}
-				if (next == null) return null;
-				t = next;
-			}
-			return t;
 		}
 
 		public void SetParent(Transform newParent, bool worldPositionStays = true) {

@@ -11,8 +11,6 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
-		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
-		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) {
@@ -25,10 +23,6 @@ namespace UnityEngine {
 
 		public static Vector3 operator *(Vector3 a, float d) {
 			return new Vector3(a.x * d, a.y * d, a.z * d);
-		}
-
-		public static Vector3 operator *(float d, Vector3 a) {
-			return a * d;
 		}
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Analytics {
 	public static class Analytics {
-		public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData = null) {
+		public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData) {
 			List<string> values = new List<string>();
-			if (eventData != null) {
-				foreach (KeyValuePair<string, object> pair in eventData) values.Add(pair.Key + "=" + pair.Value);
-			}
+			foreach (KeyValuePair<string, object> pair in eventData) values.Add(pair.Key + "=" + pair.Value);
 			Debug.Log("[Analytics] " + customEventName + " {" + string.Join(", ", values) + "}");
 			return AnalyticsResult.Ok;
 		}

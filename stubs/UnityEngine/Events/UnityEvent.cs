@@ -2,19 +2,11 @@
 using System.Collections.Generic;
 
 namespace UnityEngine.Events {
-	public class UnityEvent : UnityEventBase {
+	public class UnityEvent {
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) {
 			listeners.Add(call);
-		}
-
-		public void RemoveListener(UnityAction call) {
-			listeners.Remove(call);
-		}
-
-		public void RemoveAllListeners() {
-			listeners.Clear();
 		}
 
 		public void Invoke() {

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: UnityEngine.SceneManagement.LoadSceneMode.
 namespace UnityEngine.SceneManagement {
 	public enum LoadSceneMode {
-		Single,
-		Additive
+		Single
 	}
 }

@@ -12,14 +12,16 @@ namespace UnityEngine.SceneManagement {
 		}
 
 		// Loads within the call: the old scene's objects (but DontDestroyOnLoad ones) are destroyed first.
-		public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) {
-			if (mode == LoadSceneMode.Single) {
-				foreach (GameObject go in EngineLoop.AllObjects) {
-					if (go && go.transform.parent == null && !go.keepOnLoad) EngineLoop.DestroyNow(go);
-				}
-				activeScene = sceneName;
+		public static void LoadScene(string sceneName) {
+			if (string.IsNullOrEmpty(sceneName)) {
+				Debug.LogError("Cannot load scene: invalid scene name (empty string)");
+				return;
 			}
-			if (sceneLoaded != null) sceneLoaded(new Scene { name = sceneName }, mode);
+			foreach (GameObject go in EngineLoop.AllObjects) {
+				if (go && go.transform.parent == null && !go.keepOnLoad) EngineLoop.DestroyNow(go);
+			}
+			activeScene = sceneName;
+			if (sceneLoaded != null) sceneLoaded(new Scene { name = sceneName }, LoadSceneMode.Single);
 		}
 	}
 }

@@ -3,10 +3,7 @@ using UnityEngine.Events;
 
 namespace UnityEngine.UI {
 	public class Button : Selectable {
-		public class ButtonClickedEvent : UnityEvent {
-		}
-
-		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+		public UnityEvent onClick { get; } = new UnityEvent();
 
 		// A player's tap (stand-in for the pointer event): only an active, enabled, interactable button answers.
 		public bool Click() {

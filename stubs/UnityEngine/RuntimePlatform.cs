@@ -1,9 +1,0 @@
-// Stand-in for the Unity engine: UnityEngine.RuntimePlatform.
-namespace UnityEngine {
-	public enum RuntimePlatform {
-		OSXEditor = 0,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
-		Android = 11
-	}
-}
