@@ -35,7 +35,15 @@ namespace Host
 			screen.priceText = Txt("FindGangPrice", p);
 			screen.findGangButton = Btn("FindGangButton", p);
 			screen.findGangButton.onClick.AddListener(screen.FindGangTapped);
-			Btn("BountyHunterBack", p).onClick.AddListener(screen.Hide);
+			SinglePlayerGui gui = SinglePlayerManager.Instance.gui;
+			Btn("BountyHunterBack", p).onClick.AddListener(gui.ShowMainScreen);
+			gui.bountyHunterScreen = screen;
+
+			// Its entry in the main panel, with the overlay that tells it closed.
+			Transform main = gui.mainScreen.panel.transform;
+			gui.bountyHunterButton = MenuBtn("BountyHunterButton", main);
+			gui.bountyHunterButton.GetComponent<Button>().onClick.AddListener(gui.ShowBountyHunterScreen);
+			gui.bountyHunterClosedGO = Obj("BountyHunterClosed", main, false);
 
 			screen.leaderboard = Add<BountyHunterLeaderboard>("BountyHunterLeaderboard", p);
 			screen.leaderboard.entriesText = Txt("LeaderboardEntries", screen.leaderboard.transform);
@@ -75,11 +83,16 @@ namespace Host
 			screen.summonCardNameText = Txt("SummonCardNames", p);
 			Btn("FightHerdButton", p).onClick.AddListener(screen.FightHerdTapped);
 			Btn("BuyDarkEssenceButton", p).onClick.AddListener(screen.BuyDarkEssenceTapped);
-			Btn("DarkPortalBack", p).onClick.AddListener(screen.Hide);
+			SinglePlayerGui gui = SinglePlayerManager.Instance.gui;
+			Btn("DarkPortalBack", p).onClick.AddListener(gui.ShowMainScreen);
+			gui.darkPortalScreen = screen;
 
-			// The portal's entry button, opened and closed by its TimeKeeper (wired before it is enabled).
-			MenuButton portalButton = Add<MenuButton>("DarkPortalButton");
-			portalButton.gameObject.AddComponent<Button>().onClick.AddListener(screen.Show);
+			// The portal's entry in the main panel, opened and closed by its TimeKeeper (wired before it is enabled).
+			Transform main = gui.mainScreen.panel.transform;
+			MenuButton portalButton = MenuBtn("DarkPortalButton", main);
+			portalButton.GetComponent<Button>().onClick.AddListener(gui.ShowDarkPortalScreen);
+			gui.darkPortalButton = portalButton;
+			gui.darkPortalClosedGO = Obj("DarkPortalClosedOverlay", main, false);
 			TimeKeeper keeper = Add<TimeKeeper>("DarkPortalTimeKeeper", portalButton.transform, false);
 			keeper.openedGO = Obj("DarkPortalOpened", keeper.transform, false);
 			keeper.openedTime = Txt("DarkPortalClosesIn", keeper.openedGO.transform);

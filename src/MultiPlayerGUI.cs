@@ -17,6 +17,15 @@ public class MultiPlayerGUI : MonoBehaviour
 	public GameObject raidsClosedGO;
 	public MenuButton raidsButton;
 
+	void Start()
+	{
+		// The title data's switches close the arena and the raids once everything is loaded.
+		PlayFabMaster.Instance.CallAfterEverythingIsLoaded(() =>
+		{
+			CloseArena(!PlayFabMaster.Instance.ArenaEnabled);
+			CloseRaids(!PlayFabMaster.Instance.RaidsEnabled);
+		});
+	}
 
 	public void ShowMainScreen()
 	{

@@ -13,13 +13,27 @@ public class SinglePlayerManager : MonoBehaviour {
     }
 
     void Start() {
-        // Back from a campaign battle its quest screen opens (and resolves it); from a herd battle the
-        // portal's rewards; else the main screen.
-        if (CampaignQuestScreen.FoughtQuest > 0 && BattleTransporter.Instance.BattleFoughtCurrently)
+        // Back from a battle the screen that started it opens (and resolves it): a campaign quest,
+        // the dark portal (a won herd's rewards over it) or the bounty hunter; else the main screen.
+        BattleTransporter transporter = BattleTransporter.Instance;
+        if (CampaignQuestScreen.FoughtQuest > 0 && transporter.BattleFoughtCurrently)
             gui.ShowCampaignQuestScreen(CampaignQuestScreen.FoughtQuest - 1);
-        else if (BattleTransporter.Instance.BattleFoughtCurrently && BattleTransporter.Instance.ReturnToDarkPortal)
-            darkPortalRewardsScreen.Show();
+        else if (transporter.BattleFoughtCurrently && transporter.ReturnToDarkPortal) {
+            // A lost herd pays nothing.
+            if (transporter.BattleWon)
+                darkPortalRewardsScreen.Show();
+            else
+                transporter.Clear();
+            gui.ShowDarkPortalScreen();
+        }
+        else if (transporter.BattleFoughtCurrently)
+            gui.ShowBountyHunterScreen();
         else
             gui.ShowMainScreen();
+
+        PlayFabMaster.Instance.CallAfterEverythingIsLoaded(() => {
+            gui.CloseBountyHunter(!PlayFabMaster.Instance.BountyHunterEnabled);
+            gui.CloseDarkPortal(!PlayFabMaster.Instance.DarkPortalEnabled);
+        });
     }
 }

@@ -55,6 +55,23 @@ public class MultiPlayerTests
 	}
 
 	[Fact]
+	public void AnArenaSwitchedOffInTheTitleDataIsClosedAndItsTapOpensNothing()
+	{
+		World.Start(Device);
+		PlayFabServer.SetTitleData("ArenaEnabled", "false");
+		World.Start(Device, World.Store);
+		SceneManager.LoadScene("MultiPlayer");
+		World.Run(0.5f);
+		MultiPlayerGUI gui = World.Get<MultiPlayerGUI>("MultiPlayerGUI");
+		Assert.True(gui.arenaClosedGO.activeSelf && gui.arenaButton.Closed);
+		Assert.False(gui.arenaButton.GetComponent<Button>().Click());
+		Assert.Equal("main", OpenPanels(gui));
+		Assert.False(gui.raidsClosedGO.activeSelf || gui.raidsButton.Closed);
+		Assert.True(gui.raidsButton.GetComponent<Button>().Click());
+		Assert.Equal("raids", OpenPanels(gui));
+	}
+
+	[Fact]
 	public void Job2_ArenaLabelsFollowTheEntriesWhileShown()
 	{
 		MultiPlayerGUI gui = Enter();

@@ -71,7 +71,7 @@ public class SP5Tests
 		Enter("RAT", "RAT");
 		PlayFabClientAPI.UpdateUserTitleDisplayName(new UpdateUserTitleDisplayNameRequest { DisplayName = "Hunter" }, null, null);
 		BountyHunterScreen screen = Get<BountyHunterScreen>("BountyHunterScreen");
-		screen.Show();
+		Assert.True(Get<UnityEngine.UI.Button>("BountyHunterButton").Click());
 		World.Run(0.5f);
 		Assert.Equal("Rookie", screen.titleText.text);
 		Assert.Equal("15", screen.priceText.text);
@@ -92,12 +92,12 @@ public class SP5Tests
 		Assert.Equal(1, (int)Transporter.RewardCardRare);
 		Assert.Equal("SinglePlayer", Transporter.ReturnSceneName);
 
-		ReturnFromBattle(true);
 		int gold = Skorepina.Currency.Gold.Amount, dust = Skorepina.Currency.Dust.Amount, deck = PlayerCards.Instance.CardDeck.Count;
 		NextRandomValueLow(false);
+		ReturnFromBattle(true);
 		screen = Get<BountyHunterScreen>("BountyHunterScreen");
-		screen.Show();
-		World.Run(0.5f);
+		Assert.True(screen.panel.activeSelf);
+		Assert.False(Get<MainScreen_SinglePlayer>("MainScreen").panel.activeSelf);
 		Assert.Equal(1, Skorepina.Stats.gangsDefeated.Overall);
 		Assert.Equal("1", screen.gangDefeatedText.text);
 		Assert.Equal(gold + 20, Skorepina.Currency.Gold.Amount);
@@ -150,19 +150,36 @@ public class SP5Tests
 	}
 
 	[Fact]
-	public void Job3_AHerdBattleReturnsToThePortalsRewardsScreen()
+	public void Job3_AWonHerdReturnsToThePortalWithItsRewardsALostOneWithNone()
 	{
 		Enter("RAT");
-		Get<DarkPortalScreen>("DarkPortalScreen").FightHerdTapped();
+		Assert.True(Get<UnityEngine.UI.Button>("DarkPortalButton").Click());
+		DarkPortalScreen portal = Get<DarkPortalScreen>("DarkPortalScreen");
+		Assert.True(Get<UnityEngine.UI.Button>("FightHerdButton").Click());
 		ReturnFromBattle(true);
 
 		DarkPortalRewardsScreen rewards = Get<DarkPortalRewardsScreen>("DarkPortalRewardsScreen");
-		Assert.True(rewards.panel.activeSelf);
+		portal = Get<DarkPortalScreen>("DarkPortalScreen");
+		Assert.True(rewards.panel.activeSelf && portal.panel.activeSelf);
 		Assert.InRange(Master.DarkEssences, 37, 42);
 		Assert.Equal("" + Master.DarkEssences, rewards.rewardText_DarkEssence.text);
+		Assert.Equal(Master.DarkEssences + " / 10000", portal.progressBar.valueText.text);
 		Assert.Contains("RewardPanel - +" + Master.DarkEssences + " Dark Essence", World.Output);
 		GameObject[] shown = { rewards.rewardGO_XP, rewards.rewardGO_Gold, rewards.rewardGO_Gems, rewards.rewardGO_Food, rewards.rewardGO_Ticket, rewards.rewardGO_Token };
 		Assert.Single(shown, go => go.activeSelf);
+		Assert.False(Transporter.BattleFoughtCurrently || Transporter.ReturnToDarkPortal);
+		Assert.True(Get<UnityEngine.UI.Button>("DarkPortalRewardsOk").Click());
+		Assert.True(portal.panel.activeSelf && !rewards.panel.activeSelf);
+
+		int essences = Master.DarkEssences, gold = Skorepina.Currency.Gold.Amount, panels = World.Output.Split('\n').Count(l => l.Contains("RewardPanel"));
+		Assert.True(Get<UnityEngine.UI.Button>("FightHerdButton").Click());
+		ReturnFromBattle(false);
+		portal = Get<DarkPortalScreen>("DarkPortalScreen");
+		Assert.True(portal.panel.activeSelf);
+		Assert.False(Get<DarkPortalRewardsScreen>("DarkPortalRewardsScreen").panel.activeSelf);
+		Assert.Equal(essences, Master.DarkEssences);
+		Assert.Equal(gold, Skorepina.Currency.Gold.Amount);
+		Assert.Equal(panels, World.Output.Split('\n').Count(l => l.Contains("RewardPanel")));
 		Assert.False(Transporter.BattleFoughtCurrently || Transporter.ReturnToDarkPortal);
 	}
 
@@ -288,6 +305,26 @@ public class SP5Tests
 		Assert.Equal(hits + 1, World.Output.Split('\n').Count(l => l.Contains("[Audio] BattleHit")));
 		Assert.Equal(200, Skorepina.Currency.Gems.Amount);
 		Assert.Equal(10000, Master.DarkEssences);
+	}
+
+	[Fact]
+	public void ModesSwitchedOffInTheTitleDataAreClosedAndTheirTapsOpenNothing()
+	{
+		World.Start();
+		PlayFabServer.SetTitleData("BountyHunterEnabled", "false");
+		PlayFabServer.SetTitleData("DarkPortalEnabled", "false");
+		World.Start("dev-1", World.Store, OffsetTo(5, 12));
+		SceneManager.LoadScene("SinglePlayer");
+		World.Run(0.5f);
+		SinglePlayerGui gui = SinglePlayerManager.Instance.gui;
+		Assert.True(gui.bountyHunterClosedGO.activeSelf && gui.bountyHunterButton.Closed);
+		Assert.True(gui.darkPortalClosedGO.activeSelf && gui.darkPortalButton.Closed);
+		Assert.False(Get<UnityEngine.UI.Button>("BountyHunterButton").Click());
+		Assert.False(Get<UnityEngine.UI.Button>("DarkPortalButton").Click());
+		World.Run(2f);
+		Assert.False(Get<UnityEngine.UI.Button>("DarkPortalButton").Click());
+		Assert.True(gui.mainScreen.panel.activeSelf);
+		Assert.False(gui.bountyHunterScreen.panel.activeSelf || gui.darkPortalScreen.panel.activeSelf);
 	}
 
 	[Fact]
