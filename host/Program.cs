@@ -74,7 +74,6 @@ namespace Host
 		private static void Quit()
 		{
 			EngineLoop.Quit();
-			EngineLoop.Advance(1f);
 		}
 
 		private static bool Command(string[] words)

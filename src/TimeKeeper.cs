@@ -83,6 +83,7 @@ public class TimeKeeper : MonoBehaviour
 
     private IEnumerator RefreshTimeCoroutine()
     {
+        // Counts down until the time left jumps up: the change has passed.
         int seconds;
         do
         {
@@ -92,7 +93,7 @@ public class TimeKeeper : MonoBehaviour
             openedTime.text = remainingTimeStr;
             yield return new WaitForSeconds(1);
         }
-        while (seconds > 0);
+        while (GetRemainingTimeToChange().TotalSeconds < seconds);
 
         CheckTimeHard();
     }

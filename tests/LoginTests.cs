@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using BrivaVia;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -188,7 +189,6 @@ public class LoginTests
 		World.Run(Login.loginValidationDelay + 0.5f);
 		Assert.True(valid);
 
-		PlayFabServer.TimeOffset = TimeSpan.FromMinutes(1);
 		World.Run(Login.multipleLoginDetection.timestampingInterval);
 		Assert.NotEqual(stamp, PlayFabServer.GetUserData("dev-1", StampKey));
 	}
@@ -205,6 +205,25 @@ public class LoginTests
 
 		Assert.True(EngineLoop.QuitRequested);
 		Assert.Contains("Login is NOT valid. Quitting app.", World.Output);
+	}
+
+	[Fact]
+	public void AnotherHostTakingTheAccountWhilePausedIsSeenAtResumeAndTheGameQuits()
+	{
+		World.Start("dev-1");
+		World.Run(6);
+		string stamp = PlayFabServer.GetUserData("dev-1", StampKey);
+		EngineLoop.Pause(true);
+		World.Run(700); // no frames: no stamps
+		Assert.Equal(stamp, PlayFabServer.GetUserData("dev-1", StampKey));
+		// another host on the store takes the account
+		File.WriteAllText(World.Store, File.ReadAllText(World.Store).Replace(DeviceKey + "\": \"dev-1", DeviceKey + "\": \"dev-2"));
+		EngineLoop.Pause(false);
+		World.Run(6);
+
+		Assert.True(EngineLoop.QuitRequested);
+		Assert.Contains("Login is NOT valid. Quitting app.", World.Output);
+		Assert.Equal("dev-2", PlayFabServer.GetUserData("dev-1", DeviceKey));
 	}
 
 	[Fact]

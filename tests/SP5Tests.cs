@@ -336,4 +336,22 @@ public class SP5Tests
 		int left = text.Contains("d ") ? int.Parse(text.Split('d')[0]) * 86400 + Seconds(text.Split(' ')[1]) : Seconds(text);
 		Assert.InRange(left, seconds - 10, seconds);
 	}
+
+	[Theory]
+	// the last closed or open day of the cycle, ten seconds before its end (the last positive count rounds to 1)
+	[InlineData(4, false)]
+	[InlineData(6, true)]
+	public void CountdownPassingTheChangeOpensOrClosesThePortal(int day, bool open)
+	{
+		World.Start(offsetDays: OffsetTo(day, 24 - 10.0 / 3600));
+		SceneManager.LoadScene("SinglePlayer");
+		World.Run(0.5f);
+		TimeKeeper keeper = Get<TimeKeeper>("DarkPortalTimeKeeper");
+		Assert.Equal(open, keeper.openedGO.activeSelf);
+
+		World.Run(15f);
+		Assert.Equal(!open, keeper.openedGO.activeSelf);
+		Assert.Equal(open, keeper.closedGO.activeSelf && keeper.button.Disabled);
+		Assert.StartsWith(open ? "4d 23:59:" : "1d 23:59:", keeper.openedTime.text);
+	}
 }

@@ -96,7 +96,7 @@ namespace PlayFab {
 		}
 
 		public static void GetTime(GetTimeRequest request, Action<GetTimeResult> resultCallback, Action<PlayFabError> errorCallback) {
-			Serve(resultCallback, errorCallback, p => new GetTimeResult { Time = DateTime.UtcNow + PlayFabServer.TimeOffset });
+			Serve(resultCallback, errorCallback, p => new GetTimeResult { Time = PlayFabServer.started + PlayFabServer.TimeOffset + TimeSpan.FromSeconds(EngineLoop.realtime) });
 		}
 
 		private static void LoginDevice(string deviceId, bool createAccount, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback) {
@@ -138,6 +138,7 @@ namespace PlayFab {
 
 		// Runs the call for the logged-in player now; work gives the result or a PlayFabError.
 		private static void Serve<T>(Action<T> resultCallback, Action<PlayFabError> errorCallback, Func<PlayerRecord, object> work) {
+			PlayFabServer.Refresh();
 			PlayerRecord p = PlayFabServer.session;
 			Reply(resultCallback, errorCallback, p == null ? Error(PlayFabErrorCode.NotAuthenticated, "Must be logged in to call this method") : work(p));
 		}

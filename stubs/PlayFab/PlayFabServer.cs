@@ -9,9 +9,13 @@ namespace PlayFab {
 	public static class PlayFabServer {
 		private static string path;
 		private static Store store;
+		// The store file as this host last read or wrote it.
+		private static string text;
 		internal static PlayerRecord session;
+		// The machine's time at Open (the host's start); GetTime adds the offset and the engine's time since.
+		internal static DateTime started;
 
-		// Added to the real clock by GetTime.
+		// Added to the clock by GetTime.
 		public static TimeSpan TimeOffset { get; set; }
 
 		// Loads the store at path, or starts one from the shipped title data (and writes it there);
@@ -19,8 +23,9 @@ namespace PlayFab {
 		public static void Open(string path) {
 			PlayFabServer.path = path;
 			session = null;
+			started = DateTime.UtcNow;
 			if (path != null && File.Exists(path)) {
-				store = JsonSerializer.Deserialize<Store>(File.ReadAllText(path));
+				store = JsonSerializer.Deserialize<Store>(text = File.ReadAllText(path));
 			} else {
 				using (Stream s = typeof(PlayFabServer).Assembly.GetManifestResourceStream("TitleData.json"))
 					store = JsonSerializer.Deserialize<Store>(s);
@@ -42,6 +47,7 @@ namespace PlayFab {
 		}
 
 		public static void SetTitleData(string key, string value) {
+			Refresh();
 			store.TitleData[key] = value;
 			Save();
 		}
@@ -57,6 +63,7 @@ namespace PlayFab {
 		}
 
 		internal static PlayerRecord Find(string who, bool create) {
+			Refresh();
 			PlayerRecord p;
 			if (store.Players.TryGetValue(who, out p)) return p;
 			foreach (PlayerRecord q in store.Players.Values)
@@ -73,8 +80,18 @@ namespace PlayFab {
 			return null;
 		}
 
+		// Reads the store file again when another host changed it since this one's last read or write;
+		// the logged-in player stays the session's.
+		internal static void Refresh() {
+			string json = path != null ? File.ReadAllText(path) : text;
+			if (json == text) return;
+			string id = IdOf(session);
+			store = JsonSerializer.Deserialize<Store>(text = json);
+			if (id != null) store.Players.TryGetValue(id, out session);
+		}
+
 		internal static void Save() {
-			if (path != null) File.WriteAllText(path, JsonSerializer.Serialize(store, new JsonSerializerOptions { WriteIndented = true }));
+			if (path != null) File.WriteAllText(path, text = JsonSerializer.Serialize(store, new JsonSerializerOptions { WriteIndented = true }));
 		}
 	}
 }

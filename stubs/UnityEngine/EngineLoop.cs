@@ -13,8 +13,10 @@ namespace UnityEngine {
 
 		internal const float FrameSeconds = 0.05f;
 		public static bool QuitRequested;
-		internal static double now;
+		// Game time runs with the frames; real time also runs while the application is paused.
+		internal static double now, realtime;
 		internal static int frameCount;
+		static bool paused;
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<InvokeCall> invokes = new List<InvokeCall>();
@@ -29,8 +31,11 @@ namespace UnityEngine {
 		}
 
 		// One frame: posted actions, Start, Update, due Invokes, coroutines, then Destroys.
+		// A paused or quitting application gets none.
 		public static void Frame() {
+			if (paused || QuitRequested) return;
 			now += FrameSeconds;
+			realtime += FrameSeconds;
 			frameCount++;
 			keysNow = keysNext;
 			keysNext = new HashSet<KeyCode>();
@@ -65,9 +70,11 @@ namespace UnityEngine {
 			keysNow.Clear();
 		}
 
+		// While paused the time passes with no frames.
 		public static void Advance(float seconds) {
+			if (paused) realtime += seconds;
 			double end = now + seconds - 1e-6;
-			while (now < end) Frame();
+			while (now < end && !paused && !QuitRequested) Frame();
 		}
 
 		// Runs frames until done() holds (true) or maxSeconds have passed (false).
@@ -90,10 +97,13 @@ namespace UnityEngine {
 		}
 
 		public static void Pause(bool paused) {
+			EngineLoop.paused = paused;
 			foreach (MonoBehaviour b in Behaviours(false)) b.Message("OnApplicationPause", paused);
 		}
 
+		// OnApplicationQuit; no frame runs after it.
 		public static void Quit() {
+			QuitRequested = true;
 			foreach (GameObject go in AllObjects) {
 				foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>()) {
 					if (b.awoken) b.Message("OnApplicationQuit");
@@ -116,8 +126,10 @@ namespace UnityEngine {
 			keysNext.Clear();
 			keysNow.Clear();
 			now = 0;
+			realtime = 0;
 			frameCount = 0;
 			QuitRequested = false;
+			paused = false;
 			SceneManagement.SceneManager.activeScene = "Boot";
 			FastPoolManager.Clear();
 			Advertisements.Advertisement.Ready = true;

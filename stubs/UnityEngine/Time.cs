@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: UnityEngine.Time (simulated; advanced by EngineLoop.Frame).
+// Stand-in for the Unity engine: UnityEngine.Time (simulated: game time advanced by EngineLoop.Frame, real time also while paused).
 namespace UnityEngine {
 	public static class Time {
 		public static float deltaTime {
@@ -6,7 +6,7 @@ namespace UnityEngine {
 		}
 
 		public static float realtimeSinceStartup {
-			get { return (float)EngineLoop.now; }
+			get { return (float)EngineLoop.realtime; }
 		}
 	}
 }
