@@ -65,6 +65,9 @@ public class SP5Tests
 
 	static int Seconds(string countdown) { return (int)TimeSpan.Parse(countdown).TotalSeconds; }
 
+	// How many printed lines hold the text.
+	static int Printed(string text) { return World.Output.Split('\n').Count(l => l.Contains(text)); }
+
 	[Fact]
 	public void Job1_BountyHunterFindsAGangFightsItAndIsRewarded()
 	{
@@ -171,7 +174,7 @@ public class SP5Tests
 		Assert.True(Get<UnityEngine.UI.Button>("DarkPortalRewardsOk").Click());
 		Assert.True(portal.panel.activeSelf && !rewards.panel.activeSelf);
 
-		int essences = Master.DarkEssences, gold = Skorepina.Currency.Gold.Amount, panels = World.Output.Split('\n').Count(l => l.Contains("RewardPanel"));
+		int essences = Master.DarkEssences, gold = Skorepina.Currency.Gold.Amount, panels = Printed("RewardPanel");
 		Assert.True(Get<UnityEngine.UI.Button>("FightHerdButton").Click());
 		ReturnFromBattle(false);
 		portal = Get<DarkPortalScreen>("DarkPortalScreen");
@@ -179,7 +182,7 @@ public class SP5Tests
 		Assert.False(Get<DarkPortalRewardsScreen>("DarkPortalRewardsScreen").panel.activeSelf);
 		Assert.Equal(essences, Master.DarkEssences);
 		Assert.Equal(gold, Skorepina.Currency.Gold.Amount);
-		Assert.Equal(panels, World.Output.Split('\n').Count(l => l.Contains("RewardPanel")));
+		Assert.Equal(panels, Printed("RewardPanel"));
 		Assert.False(Transporter.BattleFoughtCurrently || Transporter.ReturnToDarkPortal);
 	}
 
@@ -218,7 +221,7 @@ public class SP5Tests
 			{
 				Skorepina.Stats.gangsDefeated.Add(c.Item1 - Skorepina.Stats.gangsDefeated.Overall);
 				Transporter.BattleFoughtCurrently = Transporter.BattleWon = true;
-				int logged = World.Output.Split('\n').Count(l => l.Contains("GotNewBountyHunterTitle"));
+				int logged = Printed("GotNewBountyHunterTitle");
 				screen.Show();
 				screen.Hide();
 				World.Run(0.5f);
@@ -298,11 +301,11 @@ public class SP5Tests
 		screen.BuyDarkEssenceTapped();
 		confirmation.CancelTapped();
 		Assert.False(confirmation.panel.activeSelf);
-		int hits = World.Output.Split('\n').Count(l => l.Contains("[Audio] BattleHit"));
+		int hits = Printed("[Audio] BattleHit");
 		screen.BuyDarkEssenceTapped();
 		confirmation.ConfirmTapped();
 		World.Run(0.5f);
-		Assert.Equal(hits + 1, World.Output.Split('\n').Count(l => l.Contains("[Audio] BattleHit")));
+		Assert.Equal(hits + 1, Printed("[Audio] BattleHit"));
 		Assert.Equal(200, Skorepina.Currency.Gems.Amount);
 		Assert.Equal(10000, Master.DarkEssences);
 	}
