@@ -851,7 +851,7 @@ public class BattleCard : MonoBehaviour
 
     public void SubDMG(int amount)
     {
-        // Damage and shield cannot drop below 1 this way, and armor cannot drop below 0.
+        // Damage cannot drop below 1 this way, and armor and shield cannot drop below 0.
         NormalDmg = Mathf.Max(1, NormalDmg - amount);
     }
 
@@ -872,7 +872,7 @@ public class BattleCard : MonoBehaviour
 
     public void SubShield(int amount)
     {
-        Shield = Mathf.Max(1, Shield - amount);
+        Shield = Mathf.Max(0, Shield - amount);
     }
 
     public void HitPerc(BattleCard attacker, float amount)

@@ -146,9 +146,9 @@ public class CardBuildSlot : MonoBehaviour
     private void RemoveCardFromBuild(CardDefinition cd)
     {
         PlayerCards.Instance.MoveCardFromBuildToDeck(cd, autoSave: false);
-        // Clear resets only the data and the preview; the empty and filled visuals stay as they
-        // were until the next Refresh.
+        // Clear resets only the data and the preview; Refresh shows the slot empty and tappable.
         Clear();
+        Refresh(slotIndex, locked, true, null);
         HideEdit();
     }
 

@@ -23,7 +23,6 @@ public class CardSetUtil : MonoBehaviour {
 		do {
 			selectedRowID = (Cards.rowIds)valuesArray.GetValue(Random.Range(0, valuesArray.Length));
 			row = Cards.Instance.GetRow (selectedRowID);
-			count++;
 
 			if (!row._Unique && 
 			    row._Rarity.Equals (rarity.ToString ()) &&
@@ -31,6 +30,7 @@ public class CardSetUtil : MonoBehaviour {
 			{
 				break;
 			}
+			count++;
 		} while (true && count<5000);
 
 		// After 5000 draws with no match, RAT_0 is returned regardless of its rarity or level.

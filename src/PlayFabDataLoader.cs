@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using PlayFab;
 using PlayFab.ClientModels;
 using UnityEngine;
@@ -162,10 +163,9 @@ public class PlayFabDataLoader : MonoBehaviour, IPlayFabLoginParticipantTitle, I
 		int cardDraw1PriceTickets = result.Data.ContainsKey( "CardDraw1PriceTickets" ) ? int.Parse( result.Data["CardDraw1PriceTickets"] ) : 999999;
 		int cardDraw5PriceTickets = result.Data.ContainsKey( "CardDraw5PriceTickets" ) ? int.Parse( result.Data["CardDraw5PriceTickets"] ) : 999999;
 
-		// float.Parse with no culture argument follows the device's current culture. In a culture
-		// that uses a comma as the decimal separator, "1.5" does not parse as one and a half. A
-		// missing multiplier defaults to 1.
-		float gemsSaleMult = result.Data.ContainsKey( "GemsSaleMult" ) ? float.Parse(result.Data["GemsSaleMult"]) : 1;
+		// Title data stores decimals with a dot, whatever the device's culture. A missing multiplier
+		// defaults to 1.
+		float gemsSaleMult = result.Data.ContainsKey( "GemsSaleMult" ) ? float.Parse(result.Data["GemsSaleMult"], CultureInfo.InvariantCulture) : 1;
 		string gemsSaleDesc1 = result.Data.ContainsKey( "GemsSaleDescription1" ) ? result.Data["GemsSaleDescription1"] : string.Empty;
 		string gemsSaleDesc2 = result.Data.ContainsKey( "GemsSaleDescription2" ) ? result.Data["GemsSaleDescription2"] : string.Empty;
 
@@ -189,8 +189,8 @@ public class PlayFabDataLoader : MonoBehaviour, IPlayFabLoginParticipantTitle, I
 		//Next Update
 		bool nextUpdateEnabled = result.Data.ContainsKey( "NextUpdate_Enabled" ) ? bool.Parse( result.Data["NextUpdate_Enabled"] ) : false;
 		string nextUpdateDescription = result.Data.ContainsKey( "NextUpdate_Description" ) ? result.Data["NextUpdate_Description"] : string.Empty;
-		// Parsed with the current culture in the same way as GemsSaleMult.
-		float nextUpdateProgress = result.Data.ContainsKey( "NextUpdate_Progress" ) ? float.Parse( result.Data["NextUpdate_Progress"] ) : 0;
+		// Parsed with a dot in the same way as GemsSaleMult.
+		float nextUpdateProgress = result.Data.ContainsKey( "NextUpdate_Progress" ) ? float.Parse( result.Data["NextUpdate_Progress"], CultureInfo.InvariantCulture ) : 0;
 
 		//Arena Season
 		string arenaSeason = result.Data.ContainsKey( "Arena_Season" ) ? result.Data["Arena_Season"] : string.Empty;

@@ -750,8 +750,6 @@ public class PlayFabDataSaver : MonoBehaviour
 
 	public void UpdateArenaSeasonValor(string arenaSeason, int valor, Action OnSuccess = null)
 	{
-		OnStatisticsSuccessAction = OnSuccess;
-
 		// Update Statistics - Arena season valor
 		var request = new UpdateUserStatisticsRequest();
 		request.UserStatistics = new Dictionary<string, int>();
@@ -759,20 +757,19 @@ public class PlayFabDataSaver : MonoBehaviour
 
 		PlayFabMaster.Instance._SetValor(valor);
         ImmortalUI.Instance.connectionSoftPanel.Show();
-        PlayFabClientAPI.UpdateUserStatistics(request, UpdateUserStatisticsSuccess, UpdateUserStatisticsFail);
+        // Each update's own action is set when its answer comes.
+        PlayFabClientAPI.UpdateUserStatistics(request, result => { OnStatisticsSuccessAction = OnSuccess; UpdateUserStatisticsSuccess(result); }, UpdateUserStatisticsFail);
 	}
 
 	public void UpdateStatisticsLatestCampaignLevel(int quest, int level, Action OnSuccess = null)
 	{
-		OnStatisticsSuccessAction = OnSuccess;
-		
 		// Update Statistics - Latest Campaign Level
 		var request = new UpdateUserStatisticsRequest();
 		request.UserStatistics = new Dictionary<string, int>();
 		request.UserStatistics.Add("LatestCampaignLevel", quest * 100 + level);
 		
         ImmortalUI.Instance.connectionSoftPanel.Show();
-        PlayFabClientAPI.UpdateUserStatistics(request, UpdateUserStatisticsSuccess, UpdateUserStatisticsFail);
+        PlayFabClientAPI.UpdateUserStatistics(request, result => { OnStatisticsSuccessAction = OnSuccess; UpdateUserStatisticsSuccess(result); }, UpdateUserStatisticsFail);
 	}
 	
 	private void UpdateUserStatisticsSuccess(UpdateUserStatisticsResult result)

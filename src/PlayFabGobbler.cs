@@ -4,7 +4,7 @@ using PlayFab;
 using PlayFab.ClientModels;
 
 /// <summary>
-/// Sends user data updates. Its callers give no error callback: a failure is reported here.
+/// Sends user data updates. A failure goes to the caller's error callback, if given, else it is reported here.
 /// </summary>
 public class PlayFabGobbler : MonoBehaviour
 {
@@ -16,9 +16,9 @@ public class PlayFabGobbler : MonoBehaviour
 		DontDestroyOnLoad(gameObject);
 	}
 
-	public void UpdateUserData(UpdateUserDataRequest request, Action<UpdateUserDataResult> onSuccess)
+	public void UpdateUserData(UpdateUserDataRequest request, Action<UpdateUserDataResult> onSuccess, Action<PlayFabError> onFail = null)
 	{
-		PlayFabClientAPI.UpdateUserData(request, onSuccess, UpdateUserDataFail);
+		PlayFabClientAPI.UpdateUserData(request, onSuccess, onFail ?? UpdateUserDataFail);
 	}
 
 	private void UpdateUserDataFail(PlayFabError error)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using PlayFab;
 using PlayFab.Internal;
@@ -23,7 +24,11 @@ public class VersionDetection : MonoBehaviour, IPlayFabLoginParticipantTitle {
 
 	public void TitleDataReceived(GetTitleDataResult result) {
 		float serverVersion = 0;
-		serverVersion = float.Parse(result.Data[ServerVersionKey_Android]);
+#if UNITY_IOS
+		serverVersion = float.Parse(result.Data[ServerVersionKey_iOS], CultureInfo.InvariantCulture);
+#else
+		serverVersion = float.Parse(result.Data[ServerVersionKey_Android], CultureInfo.InvariantCulture);
+#endif
 		
 		if (version >= serverVersion) {
 			if (OnVersionPassed != null) OnVersionPassed();
@@ -35,7 +40,7 @@ public class VersionDetection : MonoBehaviour, IPlayFabLoginParticipantTitle {
 	public void UploadCurrentVersion() {
 		UpdateUserDataRequest request = new UpdateUserDataRequest();
 		request.Data = new Dictionary<string, string>();
-		request.Data.Add(ServerVersionKey_Current, ""+version);
+		request.Data.Add(ServerVersionKey_Current, version.ToString(CultureInfo.InvariantCulture));
 		request.Permission = UserDataPermission.Public;
 		PlayFabGobbler.Instance.UpdateUserData(request, UpdateUserDataSuccess);
 	}

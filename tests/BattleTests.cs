@@ -255,6 +255,9 @@ public class BattleTests
 		Assert.Equal(10, paladin.GotHit(rat, 20));
 		Assert.Equal(1, paladin.GotHit(rat, 1));
 		Assert.Equal(11, paladin.GotHit(rat, 13, false, true));
+		BattleCard mate = Put(P(1), "PALADIN");
+		mate.SubShield(15); // more than its shield: none is left
+		Assert.Equal(11, mate.GotHit(rat, 13));
 		rat.GotHit(paladin, 8);
 		Assert.Equal(1, rat.GotHit(paladin, 5, true, false, true, false));
 		Assert.Equal(0, rat.GotHit(paladin, 5, true, false, true, false));

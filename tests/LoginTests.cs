@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using BrivaVia;
@@ -194,6 +195,29 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void ALogoutDuringTheIntervalIsNotStampedOver()
+	{
+		World.Start("dev-1");
+		World.Run(6);
+		Login.multipleLoginDetection.MarkPlayerAsLoggedOut();
+		World.Run(Login.multipleLoginDetection.timestampingInterval + 1);
+		Assert.Equal("none", PlayFabServer.GetUserData("dev-1", DeviceKey));
+	}
+
+	[Fact]
+	public void FailedStampsRaiseTheErrorOnlyPastTheirAllowance()
+	{
+		World.Start("dev-1");
+		World.Run(6);
+		PlayFabServer.Open(null); // nobody logged in any more: the time and the stamp fail
+		int interval = Login.multipleLoginDetection.timestampingInterval;
+		World.Run(interval + 1); // two failures: the time and its save
+		Assert.False(Info.panel.activeSelf);
+		World.Run(interval);
+		Assert.Equal("Connection problem", Info.titleText.text);
+	}
+
+	[Fact]
 	public void AResumeRevalidatesAndQuitsWhenAnotherDeviceHoldsTheLogin()
 	{
 		World.Start("dev-1");
@@ -347,6 +371,24 @@ public class LoginTests
 		Assert.Equal(1, master.RubyMineLvl);
 		Assert.Equal(new bool[15], master.QuestChestsClaimed);
 		Assert.Equal(DateTime.MinValue.ToBinary(), master.RaidsShieldExpiration);
+	}
+
+	[Fact]
+	public void TitleDecimalsAreReadWithADotOnACommaDevice()
+	{
+		World.Start("dev-1");
+		PlayFabServer.SetTitleData("version_Android", "0.5");
+		PlayFabServer.SetTitleData("GemsSaleMult", "1.5");
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			World.Start("dev-1", World.Store);
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
+
+		Assert.True(Loaded());
+		Assert.Equal(1.5f, PlayFabMaster.Instance.GemsSaleMult);
 	}
 
 	[Fact]

@@ -155,22 +155,24 @@ namespace BrivaVia
 				Save (SystemInfo.deviceUniqueIdentifier, serverNow);
 			} else {
 				Debug.Log ("MultipleLoginDetection - Can not acquire ServerTime. Saving with old ServerTime");
-				// Keeps the device claim but with an old stamp, and counts as a failure.
-				Save (SystemInfo.deviceUniqueIdentifier, serverNow);
+				// Keeps the device claim but with an old stamp, and counts as a failure: this save's
+				// success does not reset the count.
+				Save (SystemInfo.deviceUniqueIdentifier, serverNow, result => {});
 				TimestampFailed ();
 			}
 		}
 
 		public void MarkPlayerAsLoggedOut()
 		{
-			// The loop exits when it next checks this flag.
+			// Stops the loop, also during its wait; the next MarkPlayerAsLoggedIn starts it again.
 			timestamping = false;
+			StopAllCoroutines ();
 
 			Debug.Log ("MultipleLoginDetection - Saving player as Logged Out");
 			Save("none", serverNow);
 		}
 
-		private void Save(string deviceID, DateTime serverTime)
+		private void Save(string deviceID, DateTime serverTime, Action<UpdateUserDataResult> onSuccess = null)
 		{
 			UpdateUserDataRequest request = new UpdateUserDataRequest();
 			request.Data = new Dictionary<string, string>();
@@ -178,13 +180,13 @@ namespace BrivaVia
 			request.Data.Add (LoggedTimestampKey, "" + serverTime.ToBinary());
 			request.Permission = UserDataPermission.Public;
 
-			PlayFabGobbler.Instance.UpdateUserData (request, UpdateUserDataSuccess);
+			PlayFabGobbler.Instance.UpdateUserData (request, onSuccess ?? UpdateUserDataSuccess, UpdateUserDataFail);
 		}
 
 		private void UpdateUserDataSuccess(UpdateUserDataResult result)
 		{
 			Debug.Log ("MultipleLoginDetection - UpdateUserData succeeded");
-			// Any successful save resets the run of failures.
+			// A successful save with a fresh stamp resets the run of failures.
 			failedTimestamps = 0;
 		}
 

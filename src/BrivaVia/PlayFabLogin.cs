@@ -126,6 +126,7 @@ namespace BrivaVia {
 		}
 
 		public void Login() {
+			progress = 0;
 			TriggerProgress(0f);
 			PreLogin();
 			Debug.Log("Skorepina.Login - FB initialized: "+FB.IsInitialized);
@@ -497,7 +498,7 @@ namespace BrivaVia {
 				if (initialOnAppPause) {
 					Debug.Log("Skorepina.Login - OnApplicationPause - Application just started. 'initialOnAppPause' set as false now");
 					initialOnAppPause = false;
-				} else {
+				} else if (progress >= 1f) {
 					Debug.Log("Skorepina.Login - OnApplicationPause - Application resumed. Re-validating login");
 					ValidateLogin();
 					CallAfterLoginValidated(LoginRevalidated);

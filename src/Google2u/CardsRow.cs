@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using System;
 
 namespace Google2u{
@@ -234,11 +235,9 @@ namespace Google2u{
 			Debug.LogError("Failed To Convert _IgnoresTaunt string: "+__IgnoresTaunt+" to bool");
 		}
 		float a_BreakTauntProbability;
-		// float.TryParse reads with the current thread culture. "0.25" gives 0.25 where '.' is the
-		// decimal separator, but under a culture that uses ',' for decimals and '.' for grouping,
-		// the same cell can parse to a different number. The same applies to _CrazyModeHP and
-		// _Ability_HitPercTarget.
-		if (float.TryParse(__BreakTauntProbability, out a_BreakTauntProbability)){
+		// The table writes decimals with '.', so they are read that way whatever the device's
+		// culture. The same applies to _CrazyModeHP and _Ability_HitPercTarget.
+		if (float.TryParse(__BreakTauntProbability, NumberStyles.Float, CultureInfo.InvariantCulture, out a_BreakTauntProbability)){
 			 _BreakTauntProbability = a_BreakTauntProbability;
 		}
 		else{
@@ -281,7 +280,7 @@ namespace Google2u{
 			Debug.LogError("Failed To Convert _Thorns string: "+__Thorns+" to int");
 		}
 		float a_CrazyModeHP;
-		if (float.TryParse(__CrazyModeHP, out a_CrazyModeHP)){
+		if (float.TryParse(__CrazyModeHP, NumberStyles.Float, CultureInfo.InvariantCulture, out a_CrazyModeHP)){
 			 _CrazyModeHP = a_CrazyModeHP;
 		}
 		else{
@@ -429,7 +428,7 @@ namespace Google2u{
 			Debug.LogError("Failed To Convert _Ability_AddArmorAll string: "+__Ability_AddArmorAll+" to int");
 		}
 		float a_Ability_HitPercTarget;
-		if (float.TryParse(__Ability_HitPercTarget, out a_Ability_HitPercTarget)){
+		if (float.TryParse(__Ability_HitPercTarget, NumberStyles.Float, CultureInfo.InvariantCulture, out a_Ability_HitPercTarget)){
 			 _Ability_HitPercTarget = a_Ability_HitPercTarget;
 		}
 		else{

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Google2u
 {
@@ -28,15 +29,15 @@ namespace Google2u
 		{
 			_Type = __Type.Trim();
 			_Unique = bool.Parse(__Unique);
-			_Weight = float.Parse(__Weight);
+			_Weight = float.Parse(__Weight, CultureInfo.InvariantCulture);
 			_Lvl = int.Parse(__Lvl);
 			_MaxLvl = int.Parse(__MaxLvl);
 			_HPAdd = int.Parse(__HPAdd);
-			_HPMult = float.Parse(__HPMult);
+			_HPMult = float.Parse(__HPMult, CultureInfo.InvariantCulture);
 			_DmgAdd = int.Parse(__DmgAdd);
-			_DmgMult = float.Parse(__DmgMult);
+			_DmgMult = float.Parse(__DmgMult, CultureInfo.InvariantCulture);
 			_InitiativeAdd = int.Parse(__InitiativeAdd);
-			_InitiativeMult = float.Parse(__InitiativeMult);
+			_InitiativeMult = float.Parse(__InitiativeMult, CultureInfo.InvariantCulture);
 			_ArmorAdd = int.Parse(__ArmorAdd);
 			_ThornsAdd = int.Parse(__ThornsAdd);
 		}

@@ -28,5 +28,9 @@ namespace UnityEngine {
 		public void StopCoroutine(Coroutine routine) {
 			if (routine != null && routine.owner == this) routine.Stop();
 		}
+
+		public void StopAllCoroutines() {
+			EngineLoop.StopCoroutines(this);
+		}
 	}
 }
