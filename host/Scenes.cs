@@ -13,12 +13,11 @@ namespace Host
 		static partial void Boot_Login();
 		static partial void Boot_Cards();
 		static partial void Boot_Battle();
-		static partial void Boot_SP5();
-		static partial void Boot_SP7();
+		static partial void Boot_HuntAndPortal();
 		static partial void Boot_MM();
 		static partial void Boot_MP();
-		static partial void SinglePlayer_SP7();
-		static partial void SinglePlayer_SP5();
+		static partial void SinglePlayer_Campaign();
+		static partial void SinglePlayer_HuntAndPortal();
 		static partial void MainMenu_MM();
 		static partial void MultiPlayer_MP();
 		static partial void Battle_Battle();
@@ -31,14 +30,13 @@ namespace Host
 					Boot_Login();
 					Boot_Cards();
 					Boot_Battle();
-					Boot_SP5();
-					Boot_SP7();
+					Boot_HuntAndPortal();
 					Boot_MM();
 					Boot_MP();
 					break;
 				case "SinglePlayer":
-					SinglePlayer_SP7();
-					SinglePlayer_SP5();
+					SinglePlayer_Campaign();
+					SinglePlayer_HuntAndPortal();
 					break;
 				case "MainMenu":
 					MainMenu_MM();

@@ -11,7 +11,7 @@ public class BattleHpWatcher : MonoBehaviour
 	void BattleCardHpChanged(GameObject sender) { senders.Add(sender); }
 }
 
-/// <summary>Issue 4: battle cards, the Battle scene, targeting and moves, hits, abilities, the description.</summary>
+/// <summary>Battle cards, the Battle scene, targeting and moves, hits, abilities, the description.</summary>
 public class BattleTests
 {
 	static TokenDefinition Tok(string type, int lvl = 2) { return TokenDefinition.FromData(type, lvl); }
@@ -64,7 +64,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Job1_BattleCardTakesItsRowAndTokensAndShowsThem()
+	public void BattleCardTakesItsRowAndTokensAndShowsThem()
 	{
 		Arena();
 		// HP: 15 +6 (ENDURANCE) = 21, x1.3 (STURDINESS) = 27.3 -> 27; damage 3 +3 (POWER) = 6.
@@ -106,7 +106,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Job2_FightFromTheTransporterRunsTurnsAndReturnsTheResult()
+	public void FightFromTheTransporterRunsTurnsAndReturnsTheResult()
 	{
 		World.Start("dev-battle");
 		BattleTransporter t = Fight(new[] { Card("PALADIN") }, new[] { Card("NECROMANCER", 2) });
@@ -138,7 +138,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Job3_TargetsNeighboursAndTheMoveThere()
+	public void TargetsNeighboursAndTheMoveThere()
 	{
 		Arena();
 		BattleCard rat = Put(P(0), "RAT"), wolf = Put(P(1), "WOLF"), rat3 = Put(P(3), "RAT");
@@ -170,7 +170,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Job4_MeleeSplashMassDeathRebirthAndStun()
+	public void MeleeSplashMassDeathRebirthAndStun()
 	{
 		Arena();
 		BattleCard osiris = Put(P(1), "OSIRIS", 0, Tok("POWER"), Tok("ARMOR"));
@@ -208,7 +208,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Job5_AbilityWorksAfterItsCooldownOnItsOwnSide()
+	public void AbilityWorksAfterItsCooldownOnItsOwnSide()
 	{
 		Arena();
 		BattleCard paladin = Put(P(0), "PALADIN"), mate = Put(P(1), "RAT"), foe = Put(E(0), "RAT");
@@ -228,7 +228,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void Job6_DescriptionShowsTheCardAndFollowsIt()
+	public void DescriptionShowsTheCardAndFollowsIt()
 	{
 		Arena();
 		BattleCard paladin = Put(P(0), "PALADIN"), rat = Put(E(0), "RAT");

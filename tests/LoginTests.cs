@@ -11,7 +11,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 2: log in, load, save, multiple login, soft ban, currencies, cheat attempts.
+/// Log in, load, save, multiple login, soft ban, currencies, cheat attempts.
 /// </summary>
 public class LoginTests
 {

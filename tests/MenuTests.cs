@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using BrivaVia;
 using Xunit;
 
-/// <summary>Issue 6: card build, disenchantment, daily quests and the login initialization.</summary>
+/// <summary>Card build, disenchantment, daily quests and the login initialization.</summary>
 public class MenuTests
 {
 	const string Device = "dev-mm";
@@ -33,7 +33,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job1_CardBuildAddsSwapsAndRemovesThroughTheSelectionScreen()
+	public void CardBuildAddsSwapsAndRemovesThroughTheSelectionScreen()
 	{
 		Enter("RAT", "WOLF", "DRAGON");
 		CardBuildScreen screen = Gui.cardBuildScreen;
@@ -71,7 +71,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job2_DisenchantingRemovesTheChosenCopiesAndGrantsTheirDust()
+	public void DisenchantingRemovesTheChosenCopiesAndGrantsTheirDust()
 	{
 		Enter("RAT", "RAT", "RAT", "WOLF");
 		DisenchantmentChamber chamber = World.Get<DisenchantmentChamber>("DisenchantmentChamber");
@@ -97,7 +97,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job3_ACompletedDailyQuestIsClaimedForShredsAndXp()
+	public void ACompletedDailyQuestIsClaimedForShredsAndXp()
 	{
 		Enter();
 		Skorepina.Stats.gangsDefeated.Add(3);
@@ -121,7 +121,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job4_LoginInitializationLogsTheLanguageAndUploadsTheVersion()
+	public void LoginInitializationLogsTheLanguageAndUploadsTheVersion()
 	{
 		World.Start(Device);
 		World.Run(1.5f);

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using BrivaVia;
 using Xunit;
 
-/// <summary>Issue 8: the multiplayer screens, arena labels, raided log and raids market.</summary>
+/// <summary>The multiplayer screens, arena labels, raided log and raids market.</summary>
 public class MultiPlayerTests
 {
 	const string Device = "dev-mp";
@@ -39,7 +39,7 @@ public class MultiPlayerTests
 	}
 
 	[Fact]
-	public void Job1_EachScreenOpensAloneAndClosingSetsOverlayAndButton()
+	public void EachScreenOpensAloneAndClosingSetsOverlayAndButton()
 	{
 		MultiPlayerGUI gui = Enter();
 		gui.ShowArena();
@@ -72,7 +72,7 @@ public class MultiPlayerTests
 	}
 
 	[Fact]
-	public void Job2_ArenaLabelsFollowTheEntriesWhileShown()
+	public void ArenaLabelsFollowTheEntriesWhileShown()
 	{
 		MultiPlayerGUI gui = Enter();
 		gui.ShowArena();
@@ -94,7 +94,7 @@ public class MultiPlayerTests
 	}
 
 	[Fact]
-	public void Job3_RaidedLogListsNewRaidsOnceAndCountsTheirRubies()
+	public void RaidedLogListsNewRaidsOnceAndCountsTheirRubies()
 	{
 		MultiPlayerGUI gui = Enter(Log);
 		int robbed = Skorepina.Stats.rubiesRobbedOf.Overall;
@@ -116,7 +116,7 @@ public class MultiPlayerTests
 	}
 
 	[Fact]
-	public void Job4_RaidsMarketMarksSoldOutItemsAndOpensWithItsTween()
+	public void RaidsMarketMarksSoldOutItemsAndOpensWithItsTween()
 	{
 		Enter();
 		Saver.UpdateRaidsMarketSoldOut(new List<int> { 1 });

@@ -9,8 +9,8 @@ using UnityEngine.SceneManagement;
 using BrivaVia;
 using Xunit;
 
-/// <summary>Issue 5: the bounty hunter, the dark portal, its rewards screen and its time keeper.</summary>
-public class SP5Tests
+/// <summary>The bounty hunter, the dark portal, its rewards screen and its time keeper.</summary>
+public class HuntAndPortalTests
 {
 	static T Get<T>(string name) where T : Component { return World.Get<T>(name); }
 	static BattleTransporter Transporter { get { return BattleTransporter.Instance; } }
@@ -69,7 +69,7 @@ public class SP5Tests
 	static int Printed(string text) { return World.Output.Split('\n').Count(l => l.Contains(text)); }
 
 	[Fact]
-	public void Job1_BountyHunterFindsAGangFightsItAndIsRewarded()
+	public void BountyHunterFindsAGangFightsItAndIsRewarded()
 	{
 		Enter("RAT", "RAT");
 		PlayFabClientAPI.UpdateUserTitleDisplayName(new UpdateUserTitleDisplayNameRequest { DisplayName = "Hunter" }, null, null);
@@ -113,7 +113,7 @@ public class SP5Tests
 	}
 
 	[Fact]
-	public void Job2_DarkPortalShowsFightsARichHerdForgesAndBuysEssence()
+	public void DarkPortalShowsFightsARichHerdForgesAndBuysEssence()
 	{
 		Enter("RAT");
 		DarkPortalScreen screen = Get<DarkPortalScreen>("DarkPortalScreen");
@@ -153,7 +153,7 @@ public class SP5Tests
 	}
 
 	[Fact]
-	public void Job3_AWonHerdReturnsToThePortalWithItsRewardsALostOneWithNone()
+	public void AWonHerdReturnsToThePortalWithItsRewardsALostOneWithNone()
 	{
 		Enter("RAT");
 		Assert.True(Get<UnityEngine.UI.Button>("DarkPortalButton").Click());
@@ -187,7 +187,7 @@ public class SP5Tests
 	}
 
 	[Fact]
-	public void Job4_TimeKeeperClosesThePortalAndCountsDownToItsOpening()
+	public void TimeKeeperClosesThePortalAndCountsDownToItsOpening()
 	{
 		World.Start(offsetDays: OffsetTo(4, 12));
 		Master.UpdateDarkEssences(500);

@@ -5,7 +5,7 @@ namespace Host
 {
 	public static partial class Scenes
 	{
-		static partial void Boot_SP5()
+		static partial void Boot_HuntAndPortal()
 		{
 			Add<BlessingsManager>("BlessingsManager");
 			Add<UnityAdsManager>("UnityAdsManager");
@@ -19,7 +19,7 @@ namespace Host
 			ImmortalUI.Instance.confirmationScreen = confirmation;
 		}
 
-		static partial void SinglePlayer_SP5()
+		static partial void SinglePlayer_HuntAndPortal()
 		{
 			BountyHunter();
 			DarkPortal();

@@ -10,7 +10,7 @@ namespace Host
 		const int CampaignQuests = 3;
 		const int CampaignLevels = 15;
 
-		static partial void SinglePlayer_SP7()
+		static partial void SinglePlayer_Campaign()
 		{
 			SinglePlayerManager manager = Add<SinglePlayerManager>("SinglePlayerManager");
 			SinglePlayerGui gui = manager.gameObject.AddComponent<SinglePlayerGui>();
