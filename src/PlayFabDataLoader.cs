@@ -171,7 +171,7 @@ public class PlayFabDataLoader : MonoBehaviour, IPlayFabLoginParticipantTitle, I
 
 		//token drawing
 		int tokenDrawPriceTickets = result.Data.ContainsKey( "TokenDrawPriceTickets" ) ? int.Parse( result.Data["TokenDrawPriceTickets"] ) : 999999;
-		int tolenDrawPriceGems = result.Data.ContainsKey( "TokenDrawPriceGems" ) ? int.Parse( result.Data["TokenDrawPriceGems"] ) : 999999;
+		int tokenDrawPriceGems = result.Data.ContainsKey( "TokenDrawPriceGems" ) ? int.Parse( result.Data["TokenDrawPriceGems"] ) : 999999;
 
 		//card casino evolution
 		int evolutionRarePriceGold = result.Data.ContainsKey( "EvolutionRareGoldPrice" ) ? int.Parse( result.Data["EvolutionRareGoldPrice"] ) : 999999;
@@ -220,7 +220,7 @@ public class PlayFabDataLoader : MonoBehaviour, IPlayFabLoginParticipantTitle, I
 		PlayFabMaster.Instance._SetCardDraw5PriceTickets(cardDraw5PriceTickets);
 
 		PlayFabMaster.Instance._SetTokenDrawPriceTickets(tokenDrawPriceTickets);
-		PlayFabMaster.Instance._SetTolenDrawPriceGems(tolenDrawPriceGems);
+		PlayFabMaster.Instance._SetTokenDrawPriceGems(tokenDrawPriceGems);
 
 		PlayFabMaster.Instance._SetGemsSaleMult(gemsSaleMult);
 		PlayFabMaster.Instance._SetGemsSaleDescription1(gemsSaleDesc1);
@@ -270,7 +270,7 @@ public class PlayFabDataLoader : MonoBehaviour, IPlayFabLoginParticipantTitle, I
 		string cardBuild = result.Data.ContainsKey( "CardBuild" ) ? result.Data["CardBuild"].Value : string.Empty;
 		string tokens = result.Data.ContainsKey( "TokensInBag" ) ? result.Data["TokensInBag"].Value : string.Empty;
 		bool gemsDrawnLegendary = result.Data.ContainsKey( "GemsDrawnLegendary" ) ? bool.Parse( result.Data["GemsDrawnLegendary"].Value ) : false;
-		int[] claimedDailyQuets = result.Data.ContainsKey( "ClaimedDailyQuests" ) ? ParseClaimedDailyQuests( result.Data["ClaimedDailyQuests"].Value ) : new int[0];
+		int[] claimedDailyQuests = result.Data.ContainsKey( "ClaimedDailyQuests" ) ? ParseClaimedDailyQuests( result.Data["ClaimedDailyQuests"].Value ) : new int[0];
 		// A missing quest defaults to 15 zero entries. A stored value yields one entry per token
 		// instead, so its length follows the stored string rather than 15.
 		int[] campaignQuest1Stars = result.Data.ContainsKey( "CampaignStars_Quest1" ) ? ParseCampaignQuestsStar( result.Data["CampaignStars_Quest1"].Value ) : new int[15];
@@ -309,7 +309,7 @@ public class PlayFabDataLoader : MonoBehaviour, IPlayFabLoginParticipantTitle, I
 		bool[] questChestsClaimed = result.Data.ContainsKey( "QuestChests_Claimed" ) ? ParseQuestChestsClaimed( result.Data["QuestChests_Claimed"].Value ) : new bool[15];
 		string[] tutorials = result.Data.ContainsKey( "Tutorial_Chunks" ) ? ParseTutorialChunks( result.Data["Tutorial_Chunks"].Value ) : new string[0];
 		int darkEssences = result.Data.ContainsKey( "DarkEssences" ) ? int.Parse( result.Data["DarkEssences"].Value ) : 0;
-		int richHordeKills = result.Data.ContainsKey( "RichHordeFound" ) ? int.Parse( result.Data["RichHordeFound"].Value ) : 0;
+		int richHordeFound = result.Data.ContainsKey( "RichHordeFound" ) ? int.Parse( result.Data["RichHordeFound"].Value ) : 0;
 		int arenaEntries = result.Data.ContainsKey( "ArenaEntries" ) ? int.Parse( result.Data["ArenaEntries"].Value ) : 0;
 		bool arenaRewardClaimed = result.Data.ContainsKey( "ArenaRewardClaimed" ) ? bool.Parse( result.Data["ArenaRewardClaimed"].Value ) : false;
 		// IsLord defaults to true when absent.
@@ -346,7 +346,7 @@ public class PlayFabDataLoader : MonoBehaviour, IPlayFabLoginParticipantTitle, I
 		PlayFabMaster.Instance._SetGemsDrawnLegendary( gemsDrawnLegendary );
 		// The daily quest list is passed to its setter as parsed. Its tokens are neither
 		// de-duplicated nor sorted here.
-		PlayFabMaster.Instance._SetClaimedDailyQuests( claimedDailyQuets );
+		PlayFabMaster.Instance._SetClaimedDailyQuests( claimedDailyQuests );
 		// The first argument is the quest number, 1 through 9, matching the CampaignStars_QuestN
 		// key it came from.
 		PlayFabMaster.Instance._SetCampaignStars( 1, campaignQuest1Stars );
@@ -383,7 +383,7 @@ public class PlayFabDataLoader : MonoBehaviour, IPlayFabLoginParticipantTitle, I
 		PlayFabMaster.Instance._SetQuestChestsClaimed( questChestsClaimed );
 		PlayFabMaster.Instance._SetTutorialChunkStatuses( tutorials );
 		PlayFabMaster.Instance._SetDarkEssences(darkEssences);
-		PlayFabMaster.Instance._SetRichHordeFound(richHordeKills);
+		PlayFabMaster.Instance._SetRichHordeFound(richHordeFound);
 		PlayFabMaster.Instance._SetArenaEntries(arenaEntries);
 		PlayFabMaster.Instance._SetArenaRewardClaimed(arenaRewardClaimed);
 		PlayFabMaster.Instance._SetIsLord(isLord);
@@ -451,10 +451,10 @@ public class PlayFabDataLoader : MonoBehaviour, IPlayFabLoginParticipantTitle, I
 			return new int[15];
 
 		string[] tokens = campaignStars.Split( new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries );
-		int[] quests = new int[tokens.Length];
+		int[] stars = new int[tokens.Length];
 		for( int i = 0; i < tokens.Length; i++ )
-			quests[i] = int.Parse( tokens[i] );
-		return quests;
+			stars[i] = int.Parse( tokens[i] );
+		return stars;
 	}
 
 	private bool[] ParseQuestChestsClaimed( string questChestsStr )

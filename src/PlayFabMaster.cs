@@ -258,7 +258,7 @@ public class PlayFabMaster : MonoBehaviour, IPlayFabLoginParticipantUser
 	public void _SetTokenDrawPriceTickets(int v) { TokenDrawPriceTickets = v; }
 
 	public int TokenDrawPriceGems { get; private set; }
-	public void _SetTolenDrawPriceGems(int v) { TokenDrawPriceGems = v; }
+	public void _SetTokenDrawPriceGems(int v) { TokenDrawPriceGems = v; }
 
 	public float GemsSaleMult { get; private set; }
 	public void _SetGemsSaleMult(float v) { GemsSaleMult = v; }

@@ -28,7 +28,7 @@ public class RaidedLog : MonoBehaviour
 
 	private void Refresh(RetaliationLogger logger)
 	{
-		int num = 0;
+		int rubiesStolen = 0;
 		string text = string.Empty;
 		foreach (RetaliationLogger.RetaliationLogItem logItem in logger.logItems)
 		{
@@ -36,12 +36,12 @@ public class RaidedLog : MonoBehaviour
 			{
 				// Prepending reverses the order of logItems, so the last item is shown on top.
 				text = GetLogText(logItem) + "\n" + text;
-				num += logItem.RubiesStolen;
+				rubiesStolen += logItem.RubiesStolen;
 			}
 		}
 		logText.text = text;
 		// Zero is added when no entry is new.
-		Skorepina.Stats.rubiesRobbedOf.Add(num);
+		Skorepina.Stats.rubiesRobbedOf.Add(rubiesStolen);
 	}
 
 	private string GetLogText(RetaliationLogger.RetaliationLogItem item)
@@ -74,12 +74,12 @@ public class RaidedLog : MonoBehaviour
 
 	private void SaveRetaliationLog(string log)
 	{
-		UpdateUserDataRequest updateUserDataRequest = new UpdateUserDataRequest();
-		updateUserDataRequest.Data = new Dictionary<string, string>();
-		updateUserDataRequest.Data.Add("RetaliationLog", log);
-		updateUserDataRequest.Permission = UserDataPermission.Public;
+		UpdateUserDataRequest request = new UpdateUserDataRequest();
+		request.Data = new Dictionary<string, string>();
+		request.Data.Add("RetaliationLog", log);
+		request.Permission = UserDataPermission.Public;
 		ImmortalUI.Instance.connectionSoftPanel.Show();
-		PlayFabGobbler.Instance.UpdateUserData(updateUserDataRequest, SaveRetaliationLogSuccess);
+		PlayFabGobbler.Instance.UpdateUserData(request, SaveRetaliationLogSuccess);
 	}
 
 	private void SaveRetaliationLogSuccess(UpdateUserDataResult result)

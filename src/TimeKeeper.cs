@@ -104,25 +104,25 @@ public class TimeKeeper : MonoBehaviour
         var days = dt.Days;
         // Days are counted from the offset start date, so days 5 and 6 of each 7-day cycle are
         // open, two days in seven.
-        var x = days % 7;
-        return (x >= 5);
+        var dayOfCycle = days % 7;
+        return (dayOfCycle >= 5);
     }
 
     private TimeSpan GetRemainingTimeToChange()
     {
         var dt = GetTimeSpanFromCentury();
         var days = dt.Days;
-        var x = days % 7;
+        var dayOfCycle = days % 7;
 
         var today = BrivaVia.Skorepina.ServerTime.GetSoftServerTime();
 
         int daysToAdd;
         // Example: on day 2 the mode opens in 3 days; on day 6 it closes in 1 day, at the start of
         // day 0 of the next cycle.
-        if (x < 5)
-            daysToAdd = 5 - x;
+        if (dayOfCycle < 5)
+            daysToAdd = 5 - dayOfCycle;
         else
-            daysToAdd = 7 - x;
+            daysToAdd = 7 - dayOfCycle;
 
         // The change happens at midnight of the target date, by server time.
         var future = today.Date.AddDays(daysToAdd);

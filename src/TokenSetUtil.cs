@@ -6,14 +6,14 @@ public class TokenSetUtil : MonoBehaviour
 {
 	public Tokens.rowIds GetRandomToken(int maxLvl)
 	{
-		var tokenvals = System.Enum.GetValues(typeof(Tokens.rowIds));
-		Tokens.rowIds selectedtoken;
-		TokensRow selectedtokendata;
+		var tokenValues = System.Enum.GetValues(typeof(Tokens.rowIds));
+		Tokens.rowIds selectedToken;
+		TokensRow selectedTokenData;
 		WeightedRandom<Tokens.rowIds> tokenPack = new WeightedRandom<Tokens.rowIds>();
 
-		for(int i=0;i<tokenvals.Length;i++)
+		for(int i=0;i<tokenValues.Length;i++)
 		{
-			var curToken = (Tokens.rowIds)tokenvals.GetValue(i);
+			var curToken = (Tokens.rowIds)tokenValues.GetValue(i);
 			var data = Tokens.Instance.GetRow(curToken);
 			// Unique tokens never enter the pool, so this method cannot return them.
 			if(!data._Unique)
@@ -22,13 +22,13 @@ public class TokenSetUtil : MonoBehaviour
 
 		int rep = 0;
 		do{
-			selectedtoken = tokenPack.Next();
-			selectedtokendata = Tokens.Instance.GetRow(selectedtoken);	
+			selectedToken = tokenPack.Next();
+			selectedTokenData = Tokens.Instance.GetRow(selectedToken);	
 			rep++;
 			// A draw is kept only if its level fits both maxLvl and the token's own _MaxLvl;
 			// otherwise another draw is made.
-			if(selectedtokendata._Lvl <= maxLvl && 
-				selectedtokendata._Lvl<=selectedtokendata._MaxLvl)
+			if(selectedTokenData._Lvl <= maxLvl && 
+				selectedTokenData._Lvl<=selectedTokenData._MaxLvl)
 				break;
 
 		}while(rep<5000);
@@ -36,11 +36,11 @@ public class TokenSetUtil : MonoBehaviour
 		// Once 5000 draws are reached, POWER_0 is returned without checking its level.
 		if(rep>=5000)
 		{
-			selectedtoken = Tokens.rowIds.POWER_0;
+			selectedToken = Tokens.rowIds.POWER_0;
 			Debug.LogWarning("Out of tries. Can not select appropriate token.");
 		}
 
-		return selectedtoken;
+		return selectedToken;
 	}
 	
 }
