@@ -24,7 +24,6 @@ public class Ability_Consume : AbstractCardAbility
         switch (aof)
         {
             case ABILITY_AOF.RANDOM:
-                targetCard = null;
                 retryCount = 0;
                 // The random pick can return the owner itself, so it is retried up to 100 times.
                 do
@@ -49,8 +48,8 @@ public class Ability_Consume : AbstractCardAbility
         AudioMaster.Instance.PlayAbility_Consume();
 
         // HP and DMG are read before the kill, since the target's values are gone afterwards.
-        int heal = (int)targetCard.HP;
-        int dmgBonus = (int)targetCard.DMG;
+        int heal = targetCard.HP;
+        int dmgBonus = targetCard.DMG;
         targetCard.InstaKill(Card, false);
             
         // Max HP is raised first so the heal is not capped at the old maximum, e.g. 10/10 HP

@@ -227,10 +227,10 @@ public class BountyHunterScreen : MonoBehaviour
 					// The transporter must keep its reward values until DoubleRewardChosen leads
 					// to GrantRewards, because nothing is granted or cleared before the player
 					// answers.
-					rewardDobler.Show((int)BattleTransporter.Instance.RewardGold,
-									  (int)BattleTransporter.Instance.RewardGems,
-									  (int)BattleTransporter.Instance.RewardDust,
-									  (int)BattleTransporter.Instance.RewardXP, 
+					rewardDobler.Show(BattleTransporter.Instance.RewardGold,
+									  BattleTransporter.Instance.RewardGems,
+									  BattleTransporter.Instance.RewardDust,
+									  BattleTransporter.Instance.RewardXP, 
 									  DoubleRewardChosen);
 				}
 				else
@@ -291,50 +291,50 @@ public class BountyHunterScreen : MonoBehaviour
         // their base count. For example, 40 gold doubled gives 80, while 2 rare cards stay 2.
         int mul = doubleRewards ? 2 : 1;
 
-        if((int)BattleTransporter.Instance.RewardGold > 0)
+        if(BattleTransporter.Instance.RewardGold > 0)
         {
-            Skorepina.Currency.Gold.Amount += ((int)BattleTransporter.Instance.RewardGold) * mul;
-            ImmortalUI.Instance.rewardPanel.ShowCurrency(CurrencyManager.CURRENCY_TYPE.GOLD, (int)BattleTransporter.Instance.RewardGold * mul);
+            Skorepina.Currency.Gold.Amount += BattleTransporter.Instance.RewardGold * mul;
+            ImmortalUI.Instance.rewardPanel.ShowCurrency(CurrencyManager.CURRENCY_TYPE.GOLD, BattleTransporter.Instance.RewardGold * mul);
         }
 
-        if ((int)BattleTransporter.Instance.RewardDust > 0)
+        if (BattleTransporter.Instance.RewardDust > 0)
         {
-            Skorepina.Currency.Dust.Amount += ((int)BattleTransporter.Instance.RewardDust) * mul;
-            ImmortalUI.Instance.rewardPanel.ShowCurrency(CurrencyManager.CURRENCY_TYPE.DUST, (int)BattleTransporter.Instance.RewardDust * mul);
+            Skorepina.Currency.Dust.Amount += BattleTransporter.Instance.RewardDust * mul;
+            ImmortalUI.Instance.rewardPanel.ShowCurrency(CurrencyManager.CURRENCY_TYPE.DUST, BattleTransporter.Instance.RewardDust * mul);
         }
 
-        if ((int)BattleTransporter.Instance.RewardGems > 0)
+        if (BattleTransporter.Instance.RewardGems > 0)
         {
-            Skorepina.Currency.Gems.Amount += ((int)BattleTransporter.Instance.RewardGems) * mul; ;
-            ImmortalUI.Instance.rewardPanel.ShowCurrency(CurrencyManager.CURRENCY_TYPE.GEMS, (int)BattleTransporter.Instance.RewardGems * mul);
+            Skorepina.Currency.Gems.Amount += BattleTransporter.Instance.RewardGems * mul;
+            ImmortalUI.Instance.rewardPanel.ShowCurrency(CurrencyManager.CURRENCY_TYPE.GEMS, BattleTransporter.Instance.RewardGems * mul);
         }
 
-        if ((int)BattleTransporter.Instance.RewardXP > 0)
+        if (BattleTransporter.Instance.RewardXP > 0)
         {
             // XP is written as a new total built from the current Exp plus the reward, not added
             // as a delta.
-            PlayFabMaster.Instance.UpdateData_PlayerExp((int)PlayFabMaster.Instance.Exp + (((int)BattleTransporter.Instance.RewardXP) * mul));
-            ImmortalUI.Instance.rewardPanel.ShowXP((int)BattleTransporter.Instance.RewardXP * mul);
+            PlayFabMaster.Instance.UpdateData_PlayerExp(PlayFabMaster.Instance.Exp + (BattleTransporter.Instance.RewardXP * mul));
+            ImmortalUI.Instance.rewardPanel.ShowXP(BattleTransporter.Instance.RewardXP * mul);
         }
 
-        if ((int)BattleTransporter.Instance.RewardTokens > 0)
+        if (BattleTransporter.Instance.RewardTokens > 0)
         {
-            GrantTokens((int)BattleTransporter.Instance.RewardTokens);
+            GrantTokens(BattleTransporter.Instance.RewardTokens);
         }
 
-        if ((int)BattleTransporter.Instance.RewardCardRare > 0)
+        if (BattleTransporter.Instance.RewardCardRare > 0)
         {
-            GrantCards(CARD_RARITY.RARE, (int)BattleTransporter.Instance.RewardCardRare);
+            GrantCards(CARD_RARITY.RARE, BattleTransporter.Instance.RewardCardRare);
         }
 
-        if ((int)BattleTransporter.Instance.RewardCardEpic > 0)
+        if (BattleTransporter.Instance.RewardCardEpic > 0)
         {
-            GrantCards(CARD_RARITY.EPIC, (int)BattleTransporter.Instance.RewardCardEpic);
+            GrantCards(CARD_RARITY.EPIC, BattleTransporter.Instance.RewardCardEpic);
         }
 
-        if ((int)BattleTransporter.Instance.RewardCardLegendary > 0)
+        if (BattleTransporter.Instance.RewardCardLegendary > 0)
         {
-            GrantCards(CARD_RARITY.LEGENDARY, (int)BattleTransporter.Instance.RewardCardLegendary);
+            GrantCards(CARD_RARITY.LEGENDARY, BattleTransporter.Instance.RewardCardLegendary);
         }
         
 		// Clearing last means the next Show no longer sees a fought battle, so the same reward

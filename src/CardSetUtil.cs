@@ -31,7 +31,7 @@ public class CardSetUtil : MonoBehaviour {
 				break;
 			}
 			count++;
-		} while (true && count<5000);
+		} while (count<5000);
 
 		// After 5000 draws with no match, RAT_0 is returned regardless of its rarity or level.
 		if (count >= 5000) {

@@ -102,7 +102,7 @@ public class DailyQuest : MonoBehaviour
             // e.g. 4200 + 1000 = 5200.
             Skorepina.Currency.TicketShreds.Amount += rewardShreds;
 
-            PlayFabMaster.Instance.UpdateData_PlayerExp((int)PlayFabMaster.Instance.Exp + rewardXP);
+            PlayFabMaster.Instance.UpdateData_PlayerExp(PlayFabMaster.Instance.Exp + rewardXP);
 
             ImmortalUI.Instance.rewardPanel.ShowCurrency(CURRENCY_TYPE.TICKET_SHREDS, rewardShreds);
             ImmortalUI.Instance.rewardPanel.ShowXP(rewardXP);

@@ -57,7 +57,7 @@ public class DarkPortalRewardsScreen : MonoBehaviour {
 
         // Totals are 320 for a rich herd and 358.4 for a normal one. A token is about 7/320 ≈ 2.2%
         // rich and 1.4/358.4 ≈ 0.4% normal.
-        var reward = new WeightedRandom<DarkPortalRewardsScreen.DARK_PORTAL_REWARDS>();
+        var reward = new WeightedRandom<DARK_PORTAL_REWARDS>();
         reward.AddWeight(DARK_PORTAL_REWARDS.XP, isRichHerd ? 50f : 100f);
         reward.AddWeight(DARK_PORTAL_REWARDS.GOLD, isRichHerd ? 100f : 100f);
         reward.AddWeight(DARK_PORTAL_REWARDS.GEMS, isRichHerd ? 13f : 7f);
@@ -103,8 +103,8 @@ public class DarkPortalRewardsScreen : MonoBehaviour {
 
         // The stored total never rises above the forge threshold by this reward. With threshold
         // 1000 and 980 stored, a roll of 40 becomes 20.
-        if (PlayFabMaster.Instance.DarkEssences + rewardAmount > (int)PlayFabMaster.Instance.DarkEssencesForForge) {
-            rewardAmount = (int)PlayFabMaster.Instance.DarkEssencesForForge - PlayFabMaster.Instance.DarkEssences;
+        if (PlayFabMaster.Instance.DarkEssences + rewardAmount > PlayFabMaster.Instance.DarkEssencesForForge) {
+            rewardAmount = PlayFabMaster.Instance.DarkEssencesForForge - PlayFabMaster.Instance.DarkEssences;
         }
 
         PlayFabMaster.Instance.UpdateDarkEssences(PlayFabMaster.Instance.DarkEssences + rewardAmount);
@@ -125,7 +125,7 @@ public class DarkPortalRewardsScreen : MonoBehaviour {
         // Max is exclusive: 1500..2499 for a rich herd, 300..499 otherwise.
         int rewardAmount = Random.Range(minAmount, maxAmount);
 
-        PlayFabMaster.Instance.UpdateData_PlayerExp((int)PlayFabMaster.Instance.Exp + rewardAmount);
+        PlayFabMaster.Instance.UpdateData_PlayerExp(PlayFabMaster.Instance.Exp + rewardAmount);
 
         ImmortalUI.Instance.rewardPanel.ShowXP(rewardAmount);
 

@@ -39,9 +39,9 @@ public class DarkPortalScreen : MonoBehaviour {
     private void Refresh() {
         progressBar.valueMin = 0;
         // Forging unlocks only once stored essence reaches the threshold shown as the bar's max.
-        progressBar.valueMax = (int)PlayFabMaster.Instance.DarkEssencesForForge;
+        progressBar.valueMax = PlayFabMaster.Instance.DarkEssencesForForge;
         progressBar.valueCurrent = PlayFabMaster.Instance.DarkEssences;
-        forgeButton.interactable = PlayFabMaster.Instance.DarkEssences >= (int)PlayFabMaster.Instance.DarkEssencesForForge;
+        forgeButton.interactable = PlayFabMaster.Instance.DarkEssences >= PlayFabMaster.Instance.DarkEssencesForForge;
 
         fightRichHerdButton.interactable = Currency.Gems.Amount >= PlayFabMaster.Instance.GetFindRichHordePrice();
         richHerdPriceText.text = Utils.GetFormatedAmount(PlayFabMaster.Instance.GetFindRichHordePrice());
@@ -142,11 +142,11 @@ public class DarkPortalScreen : MonoBehaviour {
         // enabled, each has a 50% chance.
         var reward = new WeightedRandom<Google2u.Cards.rowIds>();
 
-        if ((bool)PlayFabMaster.Instance.DarkPortalPaladinEnabled)
+        if (PlayFabMaster.Instance.DarkPortalPaladinEnabled)
             reward.AddWeight(Google2u.Cards.rowIds.PALADIN_0, 1);
-        if ((bool)PlayFabMaster.Instance.DarkPortalOsirisEnabled)
+        if (PlayFabMaster.Instance.DarkPortalOsirisEnabled)
             reward.AddWeight(Google2u.Cards.rowIds.OSIRIS_0, 1);
-        if ((bool)PlayFabMaster.Instance.DarkPortalBlobEnabled)
+        if (PlayFabMaster.Instance.DarkPortalBlobEnabled)
             reward.AddWeight(Google2u.Cards.rowIds.BLOB_0, 1);
 
         return reward.Next();
@@ -155,11 +155,11 @@ public class DarkPortalScreen : MonoBehaviour {
     private string GetSummonableCardNames() {
         List<string> enabledCardNames = new List<string>();
 
-        if ((bool)PlayFabMaster.Instance.DarkPortalPaladinEnabled)
+        if (PlayFabMaster.Instance.DarkPortalPaladinEnabled)
             enabledCardNames.Add("Paladin");
-        if ((bool)PlayFabMaster.Instance.DarkPortalOsirisEnabled)
+        if (PlayFabMaster.Instance.DarkPortalOsirisEnabled)
             enabledCardNames.Add("Osiris");
-        if ((bool)PlayFabMaster.Instance.DarkPortalBlobEnabled)
+        if (PlayFabMaster.Instance.DarkPortalBlobEnabled)
             enabledCardNames.Add("Blob");
 
         // The enabled names are joined with ", ", giving for example "Paladin, Blob". The result

@@ -736,7 +736,7 @@ public class PlayFabDataSaver : MonoBehaviour
         PlayFabGobbler.Instance.UpdateUserData(request, UpdateUserDataSuccess);
 	}
 
-	private void UpdateUserDataSuccess(PlayFab.ClientModels.UpdateUserDataResult result)
+	private void UpdateUserDataSuccess(UpdateUserDataResult result)
 	{
         ImmortalUI.Instance.connectionSoftPanel.Hide();
 	}

@@ -46,8 +46,7 @@ public class RaidedLog : MonoBehaviour
 
 	private string GetLogText(RetaliationLogger.RetaliationLogItem item)
 	{
-		string text = string.Empty;
-		text = ((!item.IsLord) ? I2.Loc.ScriptLocalization.MP_Raids_RaidedLog.Log_F : I2.Loc.ScriptLocalization.MP_Raids_RaidedLog.Log_M);
+		string text = item.IsLord ? I2.Loc.ScriptLocalization.MP_Raids_RaidedLog.Log_M : I2.Loc.ScriptLocalization.MP_Raids_RaidedLog.Log_F;
 		text = text.Replace("{NAME}", GetWarlordName(item.IsLord, item.WarlordName));
 		return text.Replace("{AMOUNT}", string.Empty + item.RubiesStolen);
 	}

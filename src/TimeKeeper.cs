@@ -35,7 +35,7 @@ public class TimeKeeper : MonoBehaviour
     {
         // The button stays disabled until Refresh has decided whether the mode is open.
         button.Disabled = true;
-        BrivaVia.Skorepina.ServerTime.GetServerTime(TimeObtained);
+        ServerTime.GetServerTime(TimeObtained);
     }
 
     private void TimeObtained(DateTime? serverTime)
@@ -114,7 +114,7 @@ public class TimeKeeper : MonoBehaviour
         var days = dt.Days;
         var dayOfCycle = days % 7;
 
-        var today = BrivaVia.Skorepina.ServerTime.GetSoftServerTime();
+        var today = ServerTime.GetSoftServerTime();
 
         int daysToAdd;
         // Example: on day 2 the mode opens in 3 days; on day 6 it closes in 1 day, at the start of
@@ -132,9 +132,8 @@ public class TimeKeeper : MonoBehaviour
 
     private TimeSpan GetTimeSpanFromCentury()
     {
-        // The offset moves the start of the cycle by whole days; the int cast drops any fractional
-        // part.
-        var century = new DateTime(2001, 1, 1 + (int)PlayFabMaster.Instance.DarkPortalDaysOffset);
-        return new TimeSpan(BrivaVia.Skorepina.ServerTime.GetSoftServerTime().Ticks - century.Ticks);
+        // The offset moves the start of the cycle by whole days.
+        var century = new DateTime(2001, 1, 1 + PlayFabMaster.Instance.DarkPortalDaysOffset);
+        return new TimeSpan(ServerTime.GetSoftServerTime().Ticks - century.Ticks);
     }
 }

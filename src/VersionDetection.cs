@@ -9,8 +9,8 @@ using PlayFab.ClientModels;
 #pragma warning disable 0067
 
 public class VersionDetection : MonoBehaviour, IPlayFabLoginParticipantTitle {
-	public System.Action OnVersionPassed;
-	public System.Action OnVersionFailed;
+	public Action OnVersionPassed;
+	public Action OnVersionFailed;
 
 	public float version = 1f;
 

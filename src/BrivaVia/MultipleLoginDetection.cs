@@ -190,7 +190,7 @@ namespace BrivaVia
 			failedTimestamps = 0;
 		}
 
-		private void UpdateUserDataFail(PlayFab.PlayFabError error)
+		private void UpdateUserDataFail(PlayFabError error)
 		{
 			Debug.Log("MultipleLoginDetection - UpdateUserData failed. Error: " + error.Error.ToString() + " ErrorMessage: " + error.ErrorMessage + " HttpCode: " + error.HttpCode);
 			TimestampFailed();
@@ -246,7 +246,7 @@ namespace BrivaVia
 			request.Keys = new List<string> ();
 			request.Keys.Add (LoggedDeviceIDKey);
 
-			PlayFabClientAPI.GetUserData (request, UserDataReceivedValidation, UserDataFailedValidation, null);
+			PlayFabClientAPI.GetUserData (request, UserDataReceivedValidation, UserDataFailedValidation);
 		}
 
 		private void UserDataReceivedValidation(GetUserDataResult result)

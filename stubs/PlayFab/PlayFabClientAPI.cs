@@ -29,7 +29,7 @@ namespace PlayFab {
 			Serve(resultCallback, errorCallback, p => new GetTitleDataResult { Data = Pick(PlayFabServer.Data.TitleData, request.Keys) });
 		}
 
-		public static void GetUserData(GetUserDataRequest request, Action<GetUserDataResult> resultCallback, Action<PlayFabError> errorCallback, object customData = null) {
+		public static void GetUserData(GetUserDataRequest request, Action<GetUserDataResult> resultCallback, Action<PlayFabError> errorCallback) {
 			Serve(resultCallback, errorCallback, p => new GetUserDataResult {
 				Data = Pick(p.Data, request.Keys).ToDictionary(kv => kv.Key, kv => new UserDataRecord { Value = kv.Value })
 			});
