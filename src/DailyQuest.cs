@@ -24,7 +24,7 @@ public class DailyQuest : MonoBehaviour
 
     public event System.Action QuestClaimed;
 
-    public bool Claimed                    // a property
+    public bool Claimed
     {
         get { return claimed; }
         set {claimed = value; }
